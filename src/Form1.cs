@@ -121,7 +121,7 @@ namespace EasyVCT
 				// nv_get_* or GetString call below.
 				Module1.initPaths();
 				Module1.nv_init();
-				Module1.LoadStrings();
+				Module1.InitTextStrings();
 				mListBoxPhrases.DrawItem += new DrawItemEventHandler(ListBoxPhrases_DrawItem);
 				mListBoxPhrases.MeasureItem += new MeasureItemEventHandler(ListBoxPhrases_MeasureItem);
 				mComboBoxVoiceName.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -193,7 +193,7 @@ namespace EasyVCT
 					{
 						newVoiceName = form.GetVoiceName();
 						voiceLanguage = form.GetLanguageName();
-						Module1.AddNewVoice(newVoiceName, voiceLanguage );
+						Module1.CreateVoice(newVoiceName, voiceLanguage );
 						SetVoice(newVoiceName);
 					}
 					else
@@ -508,7 +508,7 @@ namespace EasyVCT
 			{
 				voiceName = form.GetVoiceName();
 				languageName = form.GetLanguageName();
-				Module1.AddNewVoice(voiceName,languageName);
+				Module1.CreateVoice(voiceName,languageName);
 				SetVoice(voiceName);
 			}
 		}
@@ -1196,9 +1196,9 @@ namespace EasyVCT
 					Directory.CreateDirectory(new string(Module1.getTempDirPath()));
 				// The installer and voice archive are packed into "Voice_Installer_<voice>.exe",
 				// which is then wrapped in "<voice>.zip" for the attachment.
-				Module1.createZip(zipFilePath, voiceInstaller, voiceArchive);
+				Module1.CreateInstallerExecutable(zipFilePath, voiceInstaller, voiceArchive);
 
-				Module1.CreateInstallerZip(zipFilePath, zipName);
+				Module1.ZipSingleFile(zipFilePath, zipName);
 
                 directory = Directory.GetCurrentDirectory();
 				subj = "You have been sent a new GPS Voice! - " + mVoiceName;
@@ -1281,7 +1281,7 @@ namespace EasyVCT
 					zipName = new string(Module1.getTempDirPath()) + "Voice_Installer_" + mVoiceName + ".exe";
 					if( !Directory.Exists(new string(Module1.getTempDirPath())) )
 						Directory.CreateDirectory(new string(Module1.getTempDirPath()));
-					Module1.createZip(zipName, installer, archive);
+					Module1.CreateInstallerExecutable(zipName, installer, archive);
 
 					File.Copy(zipName, saveFileDialog1.FileName, true);
 				}

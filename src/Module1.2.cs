@@ -71,8 +71,8 @@ namespace EasyVCT
 		/// the system API routines and Cdecl for C runtime and codec routines; a wrong convention
 		/// corrupts the stack on return.
 		/// </summary>
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutClose",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -80,8 +80,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveOutClose([In] HWAVEOUT__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fabs",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -89,8 +89,8 @@ namespace EasyVCT
 		public static extern
 			double fabs([In] double p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fclose",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -98,8 +98,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int fclose([In] _iobuf* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "abs",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -107,8 +107,8 @@ namespace EasyVCT
 		public static extern
 			int abs([In] int p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fseek",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -116,8 +116,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int fseek([In] _iobuf* p0, [In] int p1, [In] int p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInClose",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -125,8 +125,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInClose([In] HWAVEIN__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "ftell",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -134,8 +134,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ftell([In] _iobuf* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutWrite",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -143,8 +143,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveOutWrite([In] HWAVEOUT__* p0, [In, Out] wavehdr_tag* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fwrite",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -152,8 +152,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint fwrite([In] void* p0, [In] uint p1, [In] uint p2, [In] _iobuf* p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutGetPosition",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -164,8 +164,8 @@ namespace EasyVCT
 		/// <summary>
 		/// Creates a resampler; the last argument receives an error code.
 		/// </summary>
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libspeexdsp.dll",
+			EntryPoint = "speex_resampler_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -173,8 +173,8 @@ namespace EasyVCT
 		public static extern
 			unsafe SpeexResamplerState_* speex_resampler_init([In] uint p0, [In] uint p1, [In] uint p2, [In] int p3, [Out] int* p4);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutReset",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -182,8 +182,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveOutReset([In] HWAVEOUT__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInPrepareHeader",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -191,8 +191,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInPrepareHeader([In] HWAVEIN__* p0, [In, Out] wavehdr_tag* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "VirtualAlloc",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -200,8 +200,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* VirtualAlloc([In] void* p0, [In] uint p1, [In] uint p2, [In] uint p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fread",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -209,8 +209,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint fread([Out] void* p0, [In] uint p1, [In] uint p2, [In] _iobuf* p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "memset",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -218,8 +218,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* memset([In] void* p0, [In] int p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInOpen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -228,8 +228,8 @@ namespace EasyVCT
 			unsafe uint waveInOpen(
 				[Out] HWAVEIN__** p0, [In] uint p1, [In] tWAVEFORMATEX* p2, [In] uint p3, [In] uint p4, [In] uint p5);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInAddBuffer",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -237,8 +237,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInAddBuffer([In] HWAVEIN__* p0, [In, Out] wavehdr_tag* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInReset",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -246,8 +246,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInReset([In] HWAVEIN__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "Sleep",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -255,8 +255,8 @@ namespace EasyVCT
 		public static extern
 			void Sleep([In] uint p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_wfopen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -264,8 +264,8 @@ namespace EasyVCT
 		public static extern
 			unsafe _iobuf* _wfopen([In] char* p0, [In] char* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "log",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -273,8 +273,8 @@ namespace EasyVCT
 		public static extern
 			double log([In] double p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "malloc",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -286,8 +286,8 @@ namespace EasyVCT
 		/// Converts one block of samples; the two in/out counts are updated to the number of input
 		/// samples consumed and output samples written.
 		/// </summary>
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libspeexdsp.dll",
+			EntryPoint = "speex_resampler_process_int",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -296,8 +296,8 @@ namespace EasyVCT
 			unsafe int speex_resampler_process_int(
 				[In] SpeexResamplerState_* p0, [In] uint p1, [In] short* p2, [In, Out] uint* p3, [Out] short* p4, [In, Out] uint* p5);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "free",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -305,8 +305,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void free([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "memcmp",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -314,8 +314,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int memcmp([In] void* p0, [In] void* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutOpen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -324,8 +324,8 @@ namespace EasyVCT
 			unsafe uint waveOutOpen(
 				[Out] HWAVEOUT__** p0, [In] uint p1, [In] tWAVEFORMATEX* p2, [In] uint p3, [In] uint p4, [In] uint p5);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strncmp",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -333,8 +333,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int strncmp([In] sbyte* p0, [In] sbyte* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "sqrt",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -342,8 +342,8 @@ namespace EasyVCT
 		public static extern
 			double sqrt([In] double p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveOutPrepareHeader",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -351,8 +351,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveOutPrepareHeader([In] HWAVEOUT__* p0, [In, Out] wavehdr_tag* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInStop",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -360,8 +360,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInStop([In] HWAVEIN__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("winmm.dll",
+			EntryPoint = "waveInStart",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -369,8 +369,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint waveInStart([In] HWAVEIN__* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "memcpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -378,8 +378,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* memcpy([Out] void* p0, [In] void* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__CxxQueryExceptionSize",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -387,8 +387,8 @@ namespace EasyVCT
 		public static extern
 			int __CxxQueryExceptionSize();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__CxxDetectRethrow",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -396,8 +396,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int __CxxDetectRethrow([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__CxxUnregisterExceptionObject",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -405,8 +405,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void __CxxUnregisterExceptionObject([In] void* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__CxxExceptionFilter",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -415,8 +415,8 @@ namespace EasyVCT
 			unsafe int __CxxExceptionFilter(
 				[In] void* p0, [In] void* p1, [In] int p2, [In] void* p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__CxxRegisterExceptionObject",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -428,8 +428,8 @@ namespace EasyVCT
 		/// These use ThisCall: the first pointer is the object acted on, as for C++ member
 		/// functions.
 		/// </summary>
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@ABV01@@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -437,8 +437,8 @@ namespace EasyVCT
 		public static extern
 			unsafe std.bd* StringCopyConstruct([Out] std.bd* p0, [In] std.bd* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "??1?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@XZ",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -446,8 +446,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void StringDestroy([In] std.bd* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "?c_str@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QBEPBDXZ",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -455,8 +455,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* StringCStr([In] std.bd* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "CopyConstructNative",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -465,8 +465,8 @@ namespace EasyVCT
 			unsafe std.cn* CopyConstructNative(
 				[Out] std.cn* p0, [In] std.cn* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "exit",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -474,8 +474,8 @@ namespace EasyVCT
 		public static extern
 			void exit([In] int p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "??3@YAXPAX@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -483,8 +483,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void delete([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "??_V@YAXPAX@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -492,8 +492,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void DeleteArray([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "??0exception@std@@QAE@ABV01@@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -502,8 +502,8 @@ namespace EasyVCT
 			unsafe std.exception* ExceptionCopyConstruct(
 				[Out] std.exception* p0, [In] std.exception* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "??1exception@std@@UAE@XZ",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -511,8 +511,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void ExceptionDestroy([In] std.exception* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("shell32.dll",
+			EntryPoint = "SHGetFolderPathA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -521,8 +521,8 @@ namespace EasyVCT
 			unsafe int SHGetFolderPathA(
 				[In] HWND__* p0, [In] int p1, [In] void* p2, [In] uint p3, [In, Out] sbyte* p4);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "GetShortPathNameA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -530,8 +530,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint GetShortPathNameA([In] sbyte* p0, [In] sbyte* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "MultiByteToWideChar",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -540,8 +540,8 @@ namespace EasyVCT
 			unsafe int MultiByteToWideChar(
 				[In] uint p0, [In] uint p1, [In] sbyte* p2, [In] int p3, [In, Out] char* p4, [In] int p5);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "WideCharToMultiByte",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -550,8 +550,8 @@ namespace EasyVCT
 			unsafe int WideCharToMultiByte(
 				[In] uint p0, [In] uint p1, [In] char* p2, [In] int p3, [Out] sbyte* p4, [In] int p5, [In] sbyte* p6, [In, Out] int* p7);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcsncat",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -559,8 +559,8 @@ namespace EasyVCT
 		public static extern
 			unsafe char* wcsncat([In] char* p0, [In] char* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcsncpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -568,8 +568,8 @@ namespace EasyVCT
 		public static extern
 			unsafe char* wcsncpy([Out] char* p0, [In] char* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strncat",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -577,8 +577,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* strncat([In, Out] sbyte* p0, [In] sbyte* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcscpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -586,8 +586,8 @@ namespace EasyVCT
 		public static extern
 			unsafe char* wcscpy([Out] char* p0, [In] char* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "DeleteCriticalSection",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -595,8 +595,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void DeleteCriticalSection([In] _RTL_CRITICAL_SECTION* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcscmp",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -604,8 +604,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int wcscmp([In] char* p0, [In] char* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("ole32.dll",
+			EntryPoint = "CoTaskMemAlloc",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -613,8 +613,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* CoTaskMemAlloc([In] uint p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("oleaut32.dll",
+			EntryPoint = "SysStringByteLen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -622,8 +622,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint SysStringByteLen([In] char* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_CxxThrowException",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -631,8 +631,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void _CxxThrowException([In] void* p0, [In] _s__ThrowInfo* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("shlwapi.dll",
+			EntryPoint = "SHCreateStreamOnFileA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -641,8 +641,8 @@ namespace EasyVCT
 			unsafe int SHCreateStreamOnFileA(
 				[In] sbyte* p0, [In] uint p1, [In, Out] IStream** p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("ole32.dll",
+			EntryPoint = "CoTaskMemFree",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -650,8 +650,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void CoTaskMemFree([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "memcpy_s",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -660,8 +660,8 @@ namespace EasyVCT
 			unsafe int memcpy_s(
 				[Out] void* p0, [In] uint p1, [In] void* p2, [In] uint p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("ole32.dll",
+			EntryPoint = "PropVariantClear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -673,7 +673,7 @@ namespace EasyVCT
 		/// Bound by explicit entry name; returns the length in characters, not counting the
 		/// terminator.
 		/// </summary>
-		[DllImport("",
+		[DllImport("msvcrt.dll",
 			EntryPoint = "wcslen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
@@ -682,8 +682,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint wcslen([In] char* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("oleaut32.dll",
+			EntryPoint = "SysAllocStringByteLen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -691,8 +691,8 @@ namespace EasyVCT
 		public static extern
 			unsafe char* SysAllocStringByteLen([In] sbyte* p0, [In] uint p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("oleaut32.dll",
+			EntryPoint = "VariantCopy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -700,8 +700,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int VariantCopy([In, Out] tagVARIANT* p0, [In] tagVARIANT* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "??_U@YAPAXI@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -709,8 +709,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* NewArray([In] uint p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("ole32.dll",
+			EntryPoint = "CoCreateInstance",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -863,8 +863,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void CA_FreeWave([In] CA_Wave* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "??2@YAPAXI@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -872,8 +872,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* @new([In] uint p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_error_expat_column",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -881,8 +881,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int scew_error_expat_column([In] _scew_parser* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strcat",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -890,8 +890,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* strcat([In, Out] sbyte* p0, [In] sbyte* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "CloseHandle",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -900,16 +900,16 @@ namespace EasyVCT
 			unsafe int CloseHandle([In] void* p0);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_tree_free",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe void scew_tree_free([In] _scew_tree* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strpbrk",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -917,8 +917,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* native_strpbrk([In] sbyte* p0, [In] sbyte* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_element_name",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -926,8 +926,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* scew_element_name([In] _scew_element* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "CreatePipe",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -937,8 +937,8 @@ namespace EasyVCT
 				[Out] void** p0, [Out] void** p1,
 				[In] _SECURITY_ATTRIBUTES* p2, [In] uint p3);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_element_contents",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -946,8 +946,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* scew_element_contents([In] _scew_element* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "toupper",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -955,8 +955,8 @@ namespace EasyVCT
 		public static extern
 			int toupper([In] int p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_error_expat_line",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -964,8 +964,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int scew_error_expat_line([In] _scew_parser* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strrchr",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -973,8 +973,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* native_strrchr([In] sbyte* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_parser_load_file",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -983,16 +983,16 @@ namespace EasyVCT
 			unsafe uint scew_parser_load_file([In] _scew_parser* p0, [In] sbyte* p1);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_parser_ignore_whitespaces",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe void scew_parser_ignore_whitespaces([In] _scew_parser* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "GetLastError",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1000,8 +1000,8 @@ namespace EasyVCT
 		public static extern
 			uint GetLastError();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strcmp",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1009,8 +1009,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int strcmp([In] sbyte* p0, [In] sbyte* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "fopen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1018,8 +1018,8 @@ namespace EasyVCT
 		public static extern
 			unsafe _iobuf* fopen([In] sbyte* p0, [In] sbyte* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcsstr",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1027,7 +1027,7 @@ namespace EasyVCT
 		public static extern
 			unsafe char* native_wcsstr([In] char* p0, [In] char* p1);
 
-		[DllImport("",
+		[DllImport("msvcrt.dll",
 			EntryPoint = "fgets",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
@@ -1036,8 +1036,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* fgets([Out] sbyte* p0, [In] int p1, [In] _iobuf* p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "CreateProcessA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1049,8 +1049,8 @@ namespace EasyVCT
 				[In] uint p5, [In] void* p6, [In] sbyte* p7, [In] _STARTUPINFOA* p8,
 				[In, Out] _PROCESS_INFORMATION* p9);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strncpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1059,7 +1059,7 @@ namespace EasyVCT
 			unsafe sbyte* strncpy([Out] sbyte* p0, [In] sbyte* p1, [In] uint p2);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
+		[DllImport("scew.dll",
 			EntryPoint = "scew_error_expat_string",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
@@ -1068,16 +1068,16 @@ namespace EasyVCT
 			unsafe sbyte* scew_error_expat_string([In] XML_Error p0);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_error_expat_code",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe XML_Error scew_error_expat_code([In] _scew_parser* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "FormatMessageA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1087,8 +1087,8 @@ namespace EasyVCT
 				[In] uint p0, [In] void* p1, [In] uint p2, [In] uint p3,
 				[Out] sbyte* p4, [In] uint p5, [Out] sbyte** p6);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_parser_tree",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1096,8 +1096,8 @@ namespace EasyVCT
 		public static extern
 			unsafe _scew_tree* scew_parser_tree([In] _scew_parser* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_tree_root",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1105,8 +1105,8 @@ namespace EasyVCT
 		public static extern
 			unsafe _scew_element* scew_tree_root([In] _scew_tree* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strcpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1114,8 +1114,8 @@ namespace EasyVCT
 		public static extern
 			unsafe sbyte* strcpy([Out] sbyte* p0, [In] sbyte* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strstr",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1124,16 +1124,16 @@ namespace EasyVCT
 			unsafe sbyte* native_strstr([In] sbyte* p0, [In] sbyte* p1);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_parser_create",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe _scew_parser* scew_parser_create();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "WaitForSingleObject",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1141,8 +1141,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint WaitForSingleObject([In] void* p0, [In] uint p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "strlen",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1150,8 +1150,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint strlen([In] sbyte* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_element_next",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1160,16 +1160,16 @@ namespace EasyVCT
 			unsafe _scew_element* scew_element_next([In] _scew_element* p0, [In] _scew_element* p1);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("scew.dll",
+			EntryPoint = "scew_parser_free",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe void scew_parser_free([In] _scew_parser* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_mbsnbcpy",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1177,8 +1177,8 @@ namespace EasyVCT
 		public static extern
 			unsafe byte* _mbsnbcpy([Out] byte* p0, [In] byte* p1, [In] uint p2);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "wcscat",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1186,8 +1186,8 @@ namespace EasyVCT
 		public static extern
 			unsafe char* wcscat([In] char* p0, [In] char* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "feof",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1195,8 +1195,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int feof([In] _iobuf* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "CreateFileMappingA",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1206,8 +1206,8 @@ namespace EasyVCT
 				[In] void* p0, [In] _SECURITY_ATTRIBUTES* p1, [In] uint p2,
 				[In] uint p3, [In] uint p4, [In] sbyte* p5);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "CreateFileW",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1217,8 +1217,8 @@ namespace EasyVCT
 				[In] char* p0, [In] uint p1, [In] uint p2,
 				[In] _SECURITY_ATTRIBUTES* p3, [In] uint p4, [In] uint p5, [In] void* p6);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "UnmapViewOfFile",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1226,8 +1226,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int UnmapViewOfFile([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "MapViewOfFile",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1237,8 +1237,8 @@ namespace EasyVCT
 				[In] void* p0, [In] uint p1, [In] uint p2, [In] uint p3,
 				[In] uint p4);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("kernel32.dll",
+			EntryPoint = "GetFileSize",
 			SetLastError = true,
 			CallingConvention = CallingConvention.StdCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1246,8 +1246,8 @@ namespace EasyVCT
 		public static extern
 			unsafe uint GetFileSize([In] void* p0, [Out] uint* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_stream_pageout",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1255,8 +1255,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ogg_stream_pageout([In, Out] ogg_stream_state* p0, [Out] ogg_page* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_page_eos",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1264,8 +1264,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ogg_page_eos([In] ogg_page* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_bitrate_addblock",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1273,8 +1273,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int vorbis_bitrate_addblock([In] vorbis_block* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_bitrate_flushpacket",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1285,7 +1285,7 @@ namespace EasyVCT
 		/// <summary>
 		/// 64-bit time: the result does not wrap in 2038 as a 32-bit time would.
 		/// </summary>
-		[DllImport("",
+		[DllImport("msvcrt.dll",
 			EntryPoint = "_time64",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
@@ -1294,8 +1294,8 @@ namespace EasyVCT
 		public static extern
 			unsafe long _time64([In, Out] long* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_comment_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1303,8 +1303,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void vorbis_comment_init([In, Out] vorbis_comment* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis_headerout",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1312,8 +1312,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int vorbis_analysis_headerout([In, Out] vorbis_dsp_state* p0, [In] vorbis_comment* p1, [Out] ogg_packet* p2, [Out] ogg_packet* p3, [Out] ogg_packet* p4);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_block_clear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1321,8 +1321,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int vorbis_block_clear([In, Out] vorbis_block* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_dsp_clear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1330,8 +1330,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void vorbis_dsp_clear([In, Out] vorbis_dsp_state* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "ferror",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1340,16 +1340,16 @@ namespace EasyVCT
 			unsafe int ferror([In] _iobuf* p0);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis_blockout",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe int vorbis_analysis_blockout([In, Out] vorbis_dsp_state* p0, [In] vorbis_block* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis_buffer",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1357,8 +1357,8 @@ namespace EasyVCT
 		public static extern
 			unsafe float** vorbis_analysis_buffer([In, Out] vorbis_dsp_state* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_stream_flush",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1366,8 +1366,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ogg_stream_flush([In, Out] ogg_stream_state* p0, [Out] ogg_page* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1378,7 +1378,7 @@ namespace EasyVCT
 		/// <summary>
 		/// Seeds the C runtime generator used by rand.
 		/// </summary>
-		[DllImport("",
+		[DllImport("msvcrt.dll",
 			EntryPoint = "srand",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
@@ -1387,8 +1387,8 @@ namespace EasyVCT
 		public static extern
 			void srand([In] uint p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbisenc.dll",
+			EntryPoint = "vorbis_encode_init_vbr",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1398,16 +1398,16 @@ namespace EasyVCT
 				[In, Out] vorbis_info* p0, [In] int p1, [In] int p2, [In] float p3);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "rand",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			int rand();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_stream_clear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1415,8 +1415,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ogg_stream_clear([In] ogg_stream_state* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_info_clear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1424,8 +1424,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void vorbis_info_clear([In, Out] vorbis_info* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_comment_clear",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1434,16 +1434,16 @@ namespace EasyVCT
 			unsafe void vorbis_comment_clear([In, Out] vorbis_comment* p0);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_stream_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe int ogg_stream_init([Out] ogg_stream_state* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis_wrote",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1451,8 +1451,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int vorbis_analysis_wrote([In, Out] vorbis_dsp_state* p0, [In] int p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_block_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1460,8 +1460,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int vorbis_block_init([In, Out] vorbis_dsp_state* p0, [Out] vorbis_block* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libogg.dll",
+			EntryPoint = "ogg_stream_packetin",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1469,8 +1469,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int ogg_stream_packetin([In, Out] ogg_stream_state* p0, [In] ogg_packet* p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_info_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1478,8 +1478,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void vorbis_info_init([In, Out] vorbis_info* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("libvorbis.dll",
+			EntryPoint = "vorbis_analysis_init",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1496,8 +1496,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* _getFiberPtrId();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_amsg_exit",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1511,8 +1511,8 @@ namespace EasyVCT
 			void __security_init_cookie();
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcm80.dll",
+			EntryPoint = "ThrowModuleLoadException",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
@@ -1520,16 +1520,16 @@ namespace EasyVCT
 			void ThrowModuleLoadException([In] string p0, [In] Exception p1);
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcm80.dll",
+			EntryPoint = "ThrowModuleLoadException",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			void ThrowModuleLoadException([In] string p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcm80.dll",
+			EntryPoint = "NativeHook",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1537,8 +1537,8 @@ namespace EasyVCT
 		public static extern
 			void NativeHook();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcm80.dll",
+			EntryPoint = "ThrowModuleLoadExceptionHandlerException",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1546,8 +1546,8 @@ namespace EasyVCT
 		public static extern
 			void ThrowModuleLoadExceptionHandlerException([In] Exception p0, [In] Exception p1);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcm80.dll",
+			EntryPoint = "RegisterDomainUnload",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1555,8 +1555,8 @@ namespace EasyVCT
 		public static extern
 			void RegisterDomainUnload([In] EventHandler p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_cexit",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1564,8 +1564,8 @@ namespace EasyVCT
 		public static extern
 			void _cexit();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "__FrameUnwindFilter",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1573,8 +1573,8 @@ namespace EasyVCT
 		public static extern
 			unsafe int __FrameUnwindFilter([In] _EXCEPTION_POINTERS* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "terminate",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1582,8 +1582,8 @@ namespace EasyVCT
 		public static extern
 			void terminate();
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "?_Decref@facet@locale@std@@QAEPAV123@XZ",
 			SetLastError = true,
 			CallingConvention = CallingConvention.ThisCall)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1591,8 +1591,8 @@ namespace EasyVCT
 		public static extern
 			unsafe std.locale.facet* ReleaseFacet([In] std.locale.facet* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "?_Lockit_ctor@_Lockit@std@@SAXH@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1600,8 +1600,8 @@ namespace EasyVCT
 		public static extern
 			void LockitLock([In] int p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcp80.dll",
+			EntryPoint = "?_Lockit_dtor@_Lockit@std@@SAXH@Z",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1609,8 +1609,8 @@ namespace EasyVCT
 		public static extern
 			void LockitUnlock([In] int p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "abort",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1619,16 +1619,16 @@ namespace EasyVCT
 			void abort();
 
 		[method: MethodImplAttribute(MethodImplOptions.Unmanaged)]
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_encode_pointer",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[SuppressUnmanagedCodeSecurity]
 		public static extern
 			unsafe void* _encode_pointer([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_decode_pointer",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1636,8 +1636,8 @@ namespace EasyVCT
 		public static extern
 			unsafe void* _decode_pointer([In] void* p0);
 
-		[DllImport("",
-			EntryPoint = "",
+		[DllImport("msvcrt.dll",
+			EntryPoint = "_encoded_null",
 			SetLastError = true,
 			CallingConvention = CallingConvention.Cdecl)]
 		[MethodImpl(MethodImplOptions.Unmanaged)]

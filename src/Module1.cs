@@ -53,9 +53,9 @@ namespace EasyVCT
 
 				bits_per_sample = 16;
 				wavhdr_ptr = (WaveHdrType*)buffer;
-				int num_channels = *(ushort*)((int)wavhdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavhdr_ptr + 34);
-				int NumBytes = *(int*)((int)wavhdr_ptr + 40);
+				int num_channels = *(ushort*)((byte*)wavhdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavhdr_ptr + 34);
+				int NumBytes = *(int*)((byte*)wavhdr_ptr + 40);
 				// Sample frames = data bytes / (channels * bytes per sample). Example: 88200 bytes
 				// of 16-bit stereo gives 88200 / 4 = 22050 frames. The loop below treats each
 				// frame as one short, so it assumes mono 16-bit data.
@@ -112,15 +112,15 @@ namespace EasyVCT
 				int num_samples_to_cut_off_right = 0;
 				const int num_samples_to_faderamp = 1000;
 				wavehdr_ptr = (WaveHdrType*)buffer;
-				int num_channels = *(ushort*)((int)wavehdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavehdr_ptr + 34);
-				num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
-				if (!audioDataFits((long)(uint)(*(int*)((int)wavehdr_ptr + 40)), buflen) || !audioDataFits((long)(uint)num_samples_oct16 * 2, buflen))
+				int num_channels = *(ushort*)((byte*)wavehdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavehdr_ptr + 34);
+				num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
+				if (!audioDataFits((long)(uint)(*(int*)((byte*)wavehdr_ptr + 40)), buflen) || !audioDataFits((long)(uint)num_samples_oct16 * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
 				// Duration in seconds = frames / sample rate (offset 24). Example: 44100 frames at
 				// 44100 Hz gives 1.0 s.
-				double arec_len = (double)num_samples_oct16 / (double)(*(int*)((int)wavehdr_ptr + 24));
+				double arec_len = (double)num_samples_oct16 / (double)(*(int*)((byte*)wavehdr_ptr + 24));
 				// A right bound past the end is clamped rather than rejected; a left bound at or
 				// past the end, or an empty or inverted range, is an error.
 				if (right > (double)arec_len)
@@ -147,14 +147,14 @@ namespace EasyVCT
 					 num_samples_to_cut_off_right = 0;
 				}
 
-				*(int*)((int)wavehdr_ptr + 40) = new_num_samples_oct16 * ((num_channels) * (num_bits / 8));
-				*(int*)((int)wavehdr_ptr + 4) = (int)(*(int*)((int)wavehdr_ptr + 40)) + 44 - 8;
+				*(int*)((byte*)wavehdr_ptr + 40) = new_num_samples_oct16 * ((num_channels) * (num_bits / 8));
+				*(int*)((byte*)wavehdr_ptr + 4) = (int)(*(int*)((byte*)wavehdr_ptr + 40)) + 44 - 8;
 				short* samples_ptr = (short*)((buffer + 44));
 				// Copying forward is possible because the source index (i + left cut) is never
 				// behind the destination, so no unread sample is overwritten.
 				for (i = 0; i < new_num_samples_oct16; i++)
 				{
-					 short sample_value = *(short*)((int)samples_ptr + 2 * (i + num_samples_to_cut_off_left));
+					 short sample_value = *(short*)((byte*)samples_ptr + 2 * (i + num_samples_to_cut_off_left));
 
 					 // Linear fade-in: sample i is scaled by i / 1000, so the first sample is
 					 // silenced and sample 500 is halved.
@@ -198,21 +198,21 @@ namespace EasyVCT
 					 return ret_status;
 
 				wavehdr_ptr = (WaveHdrType*)buffer;
-				int num_channels = *(ushort*)((int)wavehdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavehdr_ptr + 34);
-				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
+				int num_channels = *(ushort*)((byte*)wavehdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavehdr_ptr + 34);
+				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
 				// Pad length in frames = seconds * sample rate. Example: 0.5 s at 44100 Hz pads
 				// 22050 frames.
-				num_samples_to_pad = (int)(time * (uint)(*(int*)((int)wavehdr_ptr + 24)));
+				num_samples_to_pad = (int)(time * (uint)(*(int*)((byte*)wavehdr_ptr + 24)));
 				// Rejects a negative pad and any result that would not fit in buflen, both by
 				// declared bytes and by the 2-bytes-per-frame span the copy loops use.
 				if (num_samples_to_pad < 0 || num_samples_oct16 < 0
-					 || !audioDataFits((long)(uint)(*(int*)((int)wavehdr_ptr + 40)) + (long)num_samples_to_pad * (num_channels * (num_bits / 8)), buflen)
+					 || !audioDataFits((long)(uint)(*(int*)((byte*)wavehdr_ptr + 40)) + (long)num_samples_to_pad * (num_channels * (num_bits / 8)), buflen)
 					 || !audioDataFits(((long)num_samples_oct16 + num_samples_to_pad) * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
-				*(int*)((int)wavehdr_ptr + 40) = *(int*)((int)wavehdr_ptr + 40) + num_samples_to_pad * (num_channels * (num_bits / 8));
-				*(int*)((int)wavehdr_ptr + 4) = (int)(*(int*)((int)wavehdr_ptr + 40)) + 44 - 8;
+				*(int*)((byte*)wavehdr_ptr + 40) = *(int*)((byte*)wavehdr_ptr + 40) + num_samples_to_pad * (num_channels * (num_bits / 8));
+				*(int*)((byte*)wavehdr_ptr + 4) = (int)(*(int*)((byte*)wavehdr_ptr + 40)) + 44 - 8;
 				samples = (short*)((buffer + 44));
 				// Shifting runs from the end backwards so each sample is moved before the slot it
 				// came from is overwritten; a forward loop would smear the first pad-length
@@ -244,17 +244,17 @@ namespace EasyVCT
 					 return ret_status;
 
 				wavehdr_ptr = (WaveHdrType*)buffer;
-				int num_channels = *(ushort*)((int)wavehdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavehdr_ptr + 34);
-				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
-				num_samples_to_pad = (int)(time * (uint)(*(int*)((int)wavehdr_ptr + 24)));
+				int num_channels = *(ushort*)((byte*)wavehdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavehdr_ptr + 34);
+				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
+				num_samples_to_pad = (int)(time * (uint)(*(int*)((byte*)wavehdr_ptr + 24)));
 				if (num_samples_to_pad < 0 || num_samples_oct16 < 0
-					 || !audioDataFits((long)(uint)(*(int*)((int)wavehdr_ptr + 40)) + (long)num_samples_to_pad * (num_channels * (num_bits / 8)), buflen)
+					 || !audioDataFits((long)(uint)(*(int*)((byte*)wavehdr_ptr + 40)) + (long)num_samples_to_pad * (num_channels * (num_bits / 8)), buflen)
 					 || !audioDataFits(((long)num_samples_oct16 + num_samples_to_pad) * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
-				*(int*)((int)wavehdr_ptr + 40) = *(int*)((int)wavehdr_ptr + 40) + num_samples_to_pad * (num_channels * (num_bits / 8));
-				*(int*)((int)wavehdr_ptr + 4) = (int)(*(int*)((int)wavehdr_ptr + 40)) + 44 - 8;
+				*(int*)((byte*)wavehdr_ptr + 40) = *(int*)((byte*)wavehdr_ptr + 40) + num_samples_to_pad * (num_channels * (num_bits / 8));
+				*(int*)((byte*)wavehdr_ptr + 4) = (int)(*(int*)((byte*)wavehdr_ptr + 40)) + 44 - 8;
 				samples = (short*)((buffer + 44));
 				for (i = num_samples_oct16; i < num_samples_oct16 + num_samples_to_pad; i++)
 				{
@@ -286,13 +286,13 @@ namespace EasyVCT
 				byte new_sample_8;
 				int num_samples_oct16;
 				wavehdr_ptr = (WaveHdrType*)buffer;
-				int num_channels = *(ushort*)((int)wavehdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavehdr_ptr + 34);
+				int num_channels = *(ushort*)((byte*)wavehdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavehdr_ptr + 34);
 				// Frames = bytes / bytes per sample / channels. Example: 8-bit stereo with 2000
 				// data bytes gives 1000 frames.
-				num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)(num_bits / 8) / (uint)num_channels));
-				sample_rate = (uint)(*(int*)((int)wavehdr_ptr + 24));
-				if (!audioDataFits((long)(uint)(*(int*)((int)wavehdr_ptr + 40)), buflen) || !audioDataFits((long)(uint)num_samples_oct16 * 2, buflen))
+				num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)(num_bits / 8) / (uint)num_channels));
+				sample_rate = (uint)(*(int*)((byte*)wavehdr_ptr + 24));
+				if (!audioDataFits((long)(uint)(*(int*)((byte*)wavehdr_ptr + 40)), buflen) || !audioDataFits((long)(uint)num_samples_oct16 * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
 				// Stereo to mono halves the byte count; 8 to 16 bits then doubles it. Example:
@@ -300,23 +300,23 @@ namespace EasyVCT
 				if (num_channels == (int)2)
 				{
 					 // stereo in, mono out
-					 *(int*)((int)wavehdr_ptr + 40) = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)2));
+					 *(int*)((byte*)wavehdr_ptr + 40) = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)2));
 				}
 				if (num_bits == (int)8)
 				{
 					 // change 8 bit to 16 bits
-					 *(int*)((int)wavehdr_ptr + 40) = *(int*)((int)wavehdr_ptr + 40) * (int)2;
+					 *(int*)((byte*)wavehdr_ptr + 40) = *(int*)((byte*)wavehdr_ptr + 40) * (int)2;
 				}
-				*(short*)((int)wavehdr_ptr + 20) = (short)(int)1;
-				*(short*)((int)wavehdr_ptr + 32) = (short)2;
-				*(short*)((int)wavehdr_ptr + 34) = (short)16;
-				*(int*)((int)wavehdr_ptr + 4) = (int)(*(int*)((int)wavehdr_ptr + 40)) + 44 - 8;
-				*(short*)((int)wavehdr_ptr + 22) = (short)(int)1;
+				*(short*)((byte*)wavehdr_ptr + 20) = (short)(int)1;
+				*(short*)((byte*)wavehdr_ptr + 32) = (short)2;
+				*(short*)((byte*)wavehdr_ptr + 34) = (short)16;
+				*(int*)((byte*)wavehdr_ptr + 4) = (int)(*(int*)((byte*)wavehdr_ptr + 40)) + 44 - 8;
+				*(short*)((byte*)wavehdr_ptr + 22) = (short)(int)1;
 				short sample_s = 0;
 				// A byte cursor reads the source while samples_ptr writes the output over the same
 				// memory; output never gets ahead of input for stereo input, since every output
 				// frame of 2 bytes consumes at least 2 input bytes.
-				uint8_ptr = (byte*)((int)buffer + 44);
+				uint8_ptr = (byte*)((byte*)buffer + 44);
 				samples_ptr = (short*)((buffer + 44));
 				for (i = 0; i < num_samples_oct16; i++)
 				{
@@ -405,25 +405,25 @@ namespace EasyVCT
 
 				wavehdr_ptr = (WaveHdrType*)buffer;
 				append_wavehdr_ptr = (WaveHdrType*)append_buffer;
-				int num_channels = *(ushort*)((int)wavehdr_ptr + 22);
-				int num_bits = *(ushort*)((int)wavehdr_ptr + 34);
-				*(int*)((int)wavehdr_ptr + 24) = 44100;
-				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
-				int append_num_channels = *(ushort*)((int)append_wavehdr_ptr + 22);
-				int append_num_bits = *(ushort*)((int)append_wavehdr_ptr + 34);
-				*(int*)((int)append_wavehdr_ptr + 24) = 44100;
-				int append_num_samples_oct16 = unchecked((int)((uint)(*(int*)((int)append_wavehdr_ptr + 40)) / (uint)(append_num_channels * (append_num_bits / 8))));
+				int num_channels = *(ushort*)((byte*)wavehdr_ptr + 22);
+				int num_bits = *(ushort*)((byte*)wavehdr_ptr + 34);
+				*(int*)((byte*)wavehdr_ptr + 24) = 44100;
+				int num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)wavehdr_ptr + 40)) / (uint)(num_channels * (num_bits / 8))));
+				int append_num_channels = *(ushort*)((byte*)append_wavehdr_ptr + 22);
+				int append_num_bits = *(ushort*)((byte*)append_wavehdr_ptr + 34);
+				*(int*)((byte*)append_wavehdr_ptr + 24) = 44100;
+				int append_num_samples_oct16 = unchecked((int)((uint)(*(int*)((byte*)append_wavehdr_ptr + 40)) / (uint)(append_num_channels * (append_num_bits / 8))));
 				// The combined data must fit in buflen; the appended clip must also fit its own
 				// buffer.
 				if (num_samples_oct16 < 0 || append_num_samples_oct16 < 0
-					 || !audioDataFits((long)(uint)(*(int*)((int)append_wavehdr_ptr + 40)), append_buflen)
+					 || !audioDataFits((long)(uint)(*(int*)((byte*)append_wavehdr_ptr + 40)), append_buflen)
 					 || !audioDataFits((long)append_num_samples_oct16 * 2, append_buflen)
-					 || !audioDataFits((long)(uint)(*(int*)((int)wavehdr_ptr + 40)) + (long)(uint)(*(int*)((int)append_wavehdr_ptr + 40)), buflen)
+					 || !audioDataFits((long)(uint)(*(int*)((byte*)wavehdr_ptr + 40)) + (long)(uint)(*(int*)((byte*)append_wavehdr_ptr + 40)), buflen)
 					 || !audioDataFits(((long)num_samples_oct16 + append_num_samples_oct16) * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
-				*(int*)((int)wavehdr_ptr + 40) = *(int*)((int)wavehdr_ptr + 40) + *(int*)((int)append_wavehdr_ptr + 40);
-				*(int*)((int)wavehdr_ptr + 4) = (int)(*(int*)((int)wavehdr_ptr + 40)) + 44 - 8;
+				*(int*)((byte*)wavehdr_ptr + 40) = *(int*)((byte*)wavehdr_ptr + 40) + *(int*)((byte*)append_wavehdr_ptr + 40);
+				*(int*)((byte*)wavehdr_ptr + 4) = (int)(*(int*)((byte*)wavehdr_ptr + 40)) + 44 - 8;
 				short* samples = (short*)((buffer + 44));
 				short* append_samples = (short*)((append_buffer + 44));
 				for (i = 0; i < append_num_samples_oct16; i++)
@@ -695,7 +695,7 @@ namespace EasyVCT
 		   /// <summary>
 		   /// Unknown handles return an empty string, never null.
 		   /// </summary>
-		   internal static string GetText(string hndl)
+		   internal static string GetString(string hndl)
 		   {
 				string textResult;
 				if (TextHandle.strings.Contains(hndl))
@@ -960,9 +960,9 @@ namespace EasyVCT
 					 }
 					 catch (Exception ex)
 					 {
-						  msg = GetText("TXT_COULD_NOT_DELETE_FILE_ERROR");
+						  msg = GetString("TXT_COULD_NOT_DELETE_FILE_ERROR");
 						  msg = msg.Replace("%1", info_path);
-						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetText("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetString("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						  Application.Exit();
 					 }
 				}
@@ -979,7 +979,7 @@ namespace EasyVCT
 		   /// Returns the text between the first opening tag and the first closing tag of that
 		   /// name. Returns empty when the file is empty or the tag is absent.
 		   /// </summary>
-		   internal static string GetVoiceInfoTag(string voiceName, string tagName)
+		   internal static string GetVoiceSetting(string voiceName, string tagName)
 		   {
 				string tag_data = "";
 				string start_tag = "<" + tagName + ">";
@@ -1000,13 +1000,13 @@ namespace EasyVCT
 		   /// Splits the tag's content on '&lt;' and '&gt;' and returns the last non-empty piece.
 		   /// Example: "&lt;a&gt;x&lt;/a&gt;&lt;b&gt;y&lt;/b&gt;" yields "/b".
 		   /// </summary>
-		   internal static string GetVoiceInfoTagLastEntry(string voiceName, string tagName)
+		   internal static string GetEditHistory(string voiceName, string tagName)
 		   {
 				string last_entry = "";
 				string tag_data = null;
 				string[] entries = null;
 				string separators = null;
-				tag_data = GetVoiceInfoTag(voiceName, tagName);
+				tag_data = GetVoiceSetting(voiceName, tagName);
 				if (tag_data.Length > 0)
 				{
 					 separators = "><";
@@ -1023,10 +1023,10 @@ namespace EasyVCT
 		   /// then rewrites the file. Every element with identical current content is changed by
 		   /// Replace.
 		   /// </summary>
-		   internal static void SetVoiceInfoTag(string voiceName, string tagName, string tagData)
+		   internal static void SetVoiceSetting(string voiceName, string tagName, string tagData)
 		   {
 				string info_text = ReadVoiceInfo(voiceName);
-				string old_data = GetVoiceInfoTag(voiceName, tagName);
+				string old_data = GetVoiceSetting(voiceName, tagName);
 				string start_tag = "<" + tagName + ">";
 				string stop_tag = "</" + tagName + ">";
 				info_text = info_text.Replace(start_tag + old_data + stop_tag, start_tag + tagData + stop_tag);
@@ -1036,10 +1036,10 @@ namespace EasyVCT
 		   /// <summary>
 		   /// Like the setter, but keeps the old content and appends tagData inside the element.
 		   /// </summary>
-		   internal static void AppendVoiceInfoTag(string voiceName, string tagName, string tagData)
+		   internal static void AppendVoiceSetting(string voiceName, string tagName, string tagData)
 		   {
 				string info_text = ReadVoiceInfo(voiceName);
-				string old_data = GetVoiceInfoTag(voiceName, tagName);
+				string old_data = GetVoiceSetting(voiceName, tagName);
 				string start_tag = "<" + tagName + ">";
 				string stop_tag = "</" + tagName + ">";
 				info_text = info_text.Replace(start_tag + old_data + stop_tag, start_tag + old_data + tagData + stop_tag);
@@ -1068,9 +1068,9 @@ namespace EasyVCT
 						  }
 						  catch (Exception ex)
 						  {
-								msg = GetText("TXT_COULD_NOT_DELETE_FILE_ERROR");
+								msg = GetString("TXT_COULD_NOT_DELETE_FILE_ERROR");
 								msg = msg.Replace("%1", file_path);
-								MessageBox.Show(msg + "\n\n" + ex.ToString(), GetText("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(msg + "\n\n" + ex.ToString(), GetString("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								Application.Exit();
 						  }
 					 }
@@ -1082,9 +1082,9 @@ namespace EasyVCT
 					 }
 					 catch (Exception ex)
 					 {
-						  msg = GetText("TXT_COULD_NOT_DELETE_DIRECTORY_ERROR");
+						  msg = GetString("TXT_COULD_NOT_DELETE_DIRECTORY_ERROR");
 						  msg = msg.Replace("%1", dir_path);
-						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetText("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetString("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						  Application.Exit();
 					 }
 				}
@@ -1111,9 +1111,9 @@ namespace EasyVCT
 						  }
 						  catch (Exception ex)
 						  {
-								msg = GetText("TXT_COULD_NOT_DELETE_FILE_ERROR");
+								msg = GetString("TXT_COULD_NOT_DELETE_FILE_ERROR");
 								msg = msg.Replace("%1", file_path);
-								MessageBox.Show(msg + "\n\n" + ex.ToString(), GetText("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(msg + "\n\n" + ex.ToString(), GetString("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						  }
 					 }
 					 try
@@ -1124,9 +1124,9 @@ namespace EasyVCT
 					 }
 					 catch (Exception ex)
 					 {
-						  msg = GetText("TXT_COULD_NOT_DELETE_DIRECTORY_ERROR");
+						  msg = GetString("TXT_COULD_NOT_DELETE_DIRECTORY_ERROR");
 						  msg = msg.Replace("%1", dir_path);
-						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetText("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						  MessageBox.Show(msg + "\n\n" + ex.ToString(), GetString("TXT_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					 }
 				}
 		   }
@@ -1150,7 +1150,7 @@ namespace EasyVCT
 				ArrayList phrases = new ArrayList();
 				ListBox.ObjectCollection items = new ListBox.ObjectCollection(new ListBox());
 				// The throwaway ListBox supplies an item collection for the loader to fill.
-				bool loaded = anm(voiceName, languageName, file_names, phrases, items);
+				bool loaded = LoadVoiceTemplate(voiceName, languageName, file_names, phrases, items);
 				if (loaded)
 				{
 					 CreateVoiceInfo(voiceName, languageName, file_names);
@@ -1235,7 +1235,7 @@ namespace EasyVCT
 		   {
 				Mutex mutex = null;
 				int result;
-				System.Threading.Thread.CurrentThread.ApartmentState = ApartmentState.STA;
+				if (System.Threading.Thread.CurrentThread.GetApartmentState() != ApartmentState.STA) System.Threading.Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 				string mutex_name = "Voice Studio " + "2.40";
 				try
 				{
