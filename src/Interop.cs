@@ -120,12 +120,13 @@ namespace EasyVCT
         public long packetno;
     }
 
-    // Encoder state that only the libraries read: blocks larger than their C structures.
-    internal unsafe struct vorbis_info { fixed byte data[256]; }
-    internal unsafe struct vorbis_comment { fixed byte data[256]; }
-    internal unsafe struct vorbis_dsp_state { fixed byte data[512]; }
-    internal unsafe struct vorbis_block { fixed byte data[512]; }
-    internal unsafe struct ogg_stream_state { fixed byte data[1024]; }
+    // Encoder state that only the libraries read: 8-byte aligned blocks larger than their C
+    // structures.
+    internal unsafe struct vorbis_info { fixed long data[32]; }
+    internal unsafe struct vorbis_comment { fixed long data[32]; }
+    internal unsafe struct vorbis_dsp_state { fixed long data[64]; }
+    internal unsafe struct vorbis_block { fixed long data[64]; }
+    internal unsafe struct ogg_stream_state { fixed long data[128]; }
 
     /// <summary>Result of the audio functions. Success has two names; the wrappers use either.</summary>
     internal enum AudioRetType

@@ -77,17 +77,23 @@ namespace EasyVCT.Tests
             var seen = new List<string>();
             var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            // Mono doesn't fire a timer again while its Tick runs, so each answer is posted to run
+            // after the tick: a dialog it opens in turn is then still seen and answered.
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (known.Contains(f) || !f.Visible)
                         continue;
-                    seen.Add(TextOf(f));
-                    if (answer(f))
-                        known.Add(f);
-                    else
-                        seen.RemoveAt(seen.Count - 1);
+                    known.Add(f);
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        string text = TextOf(f);
+                        if (answer(f))
+                            seen.Add(text);
+                        else
+                            known.Remove(f);
+                    }));
                 }
             };
             timer.Start();
