@@ -92,11 +92,195 @@ namespace EasyVCT
 				return ret_status;
 		   }
 
-		   internal unsafe static AudioRetType audioStartRecording(uint max_rec_time) { throw new NotImplementedException(); }
-		   internal unsafe static AudioRetType audioStopRecording(sbyte* buffer, int buflen) { throw new NotImplementedException(); }
-		   internal unsafe static int audioGetRecordingAmplitude() { throw new NotImplementedException(); }
-		   internal unsafe static AudioRetType audioStartPlaying(sbyte* buffer, int buflen) { throw new NotImplementedException(); }
-		   internal unsafe static uint audioGetPlaybackPosition() { throw new NotImplementedException(); }
+		   // Recording: the open wave-in device and its queued buffers of 0.1 s each, filled in
+		   // order. Playback: the copy of the data and its header, kept until the next start
+		   // (audioStopPlaying closes the device `ru`).
+		   private unsafe static HWAVEIN__* rec_handle;
+		   private unsafe static wavehdr_tag* rec_headers;
+		   private unsafe static sbyte* rec_data;
+		   private static int rec_num_headers;
+		   private const uint REC_BUFFER_BYTES = 8820;
+		   private const uint WAVE_MAPPER = 0xFFFFFFFF;
+		   private const uint WHDR_DONE = 1;
+		   private const uint TIME_SAMPLES = 2;
+		   private unsafe static sbyte* play_data;
+		   private unsafe static wavehdr_tag* play_header;
+
+		   /// <summary>
+		   /// Opens the wave-in device at 44100 Hz, 16-bit mono, queues buffers for max_rec_time
+		   /// seconds and starts recording.
+		   /// </summary>
+		   internal unsafe static AudioRetType audioStartRecording(uint max_rec_time)
+		   {
+				int i;
+				HWAVEIN__* handle;
+				tWAVEFORMATEX format;
+				if (rec_handle != null)
+					 return AudioRetType.audioRetTypeError;
+
+				format.wFormatTag = 1;
+				format.nChannels = 1;
+				format.nSamplesPerSec = 44100;
+				format.nAvgBytesPerSec = 88200;
+				format.nBlockAlign = 2;
+				format.wBitsPerSample = 16;
+				format.cbSize = 0;
+				if (waveInOpen(&handle, WAVE_MAPPER, &format, 0, 0, 0) != 0)
+					 return AudioRetType.audioRetTypeError;
+
+				rec_num_headers = (int)max_rec_time * 10;
+				rec_headers = (wavehdr_tag*)malloc((uint)(rec_num_headers * sizeof(wavehdr_tag)));
+				rec_data = (sbyte*)malloc((uint)rec_num_headers * REC_BUFFER_BYTES);
+				for (i = 0; i < rec_num_headers; i++)
+				{
+					 memset(&rec_headers[i], 0, (uint)sizeof(wavehdr_tag));
+					 rec_headers[i].lpData = rec_data + i * REC_BUFFER_BYTES;
+					 rec_headers[i].dwBufferLength = REC_BUFFER_BYTES;
+					 waveInPrepareHeader(handle, &rec_headers[i], (uint)sizeof(wavehdr_tag));
+					 waveInAddBuffer(handle, &rec_headers[i], (uint)sizeof(wavehdr_tag));
+				}
+				waveInStart(handle);
+				rec_handle = handle;
+
+				return AudioRetType.audioRetTypeSuccess;
+		   }
+
+		   /// <summary>
+		   /// Stops and closes the wave-in device and leaves what was recorded, as far as it fits,
+		   /// in the buffer as a standard WAV (44-byte header, 44100 Hz, 16-bit mono).
+		   /// </summary>
+		   internal unsafe static AudioRetType audioStopRecording(sbyte* buffer, int buflen)
+		   {
+				int i;
+				uint num_bytes = 0;
+				uint n;
+				byte* hdr = (byte*)buffer;
+				if (rec_handle == null || buflen < 44)
+					 return AudioRetType.audioRetTypeError;
+
+				waveInStop(rec_handle);
+				waveInReset(rec_handle);
+				waveInClose(rec_handle);
+				rec_handle = null;
+
+				for (i = 0; i < rec_num_headers && (rec_headers[i].dwFlags & WHDR_DONE) != 0; i++)
+				{
+					 n = Math.Min(rec_headers[i].dwBytesRecorded, (uint)buflen - 44 - num_bytes);
+					 memcpy(hdr + 44 + num_bytes, rec_headers[i].lpData, n);
+					 num_bytes += n;
+				}
+				free(rec_headers);
+				free(rec_data);
+				rec_headers = null;
+				rec_data = null;
+				rec_num_headers = 0;
+
+				hdr[0] = (byte)'R'; hdr[1] = (byte)'I'; hdr[2] = (byte)'F'; hdr[3] = (byte)'F';
+				*(int*)(hdr + 4) = (int)num_bytes + 44 - 8;
+				hdr[8] = (byte)'W'; hdr[9] = (byte)'A'; hdr[10] = (byte)'V'; hdr[11] = (byte)'E';
+				hdr[12] = (byte)'f'; hdr[13] = (byte)'m'; hdr[14] = (byte)'t'; hdr[15] = (byte)' ';
+				*(int*)(hdr + 16) = 16;
+				*(short*)(hdr + 20) = 1;
+				*(short*)(hdr + 22) = 1;
+				*(int*)(hdr + 24) = 44100;
+				*(int*)(hdr + 28) = 88200;
+				*(short*)(hdr + 32) = 2;
+				*(short*)(hdr + 34) = 16;
+				hdr[36] = (byte)'d'; hdr[37] = (byte)'a'; hdr[38] = (byte)'t'; hdr[39] = (byte)'a';
+				*(int*)(hdr + 40) = (int)num_bytes;
+
+				return AudioRetType.audioRetTypeSuccess;
+		   }
+
+		   /// <summary>
+		   /// The RMS level of the latest recorded buffer in dB of full scale, -96..0; -96 when
+		   /// nothing has been recorded yet. Example: a sine of half full scale gives -9.
+		   /// </summary>
+		   internal unsafe static int audioGetRecordingAmplitude()
+		   {
+				int i;
+				int latest = -1;
+				double sum = 0.0;
+				if (rec_handle == null)
+					 return -96;
+
+				for (i = 0; i < rec_num_headers && (System.Threading.Volatile.Read(ref rec_headers[i].dwFlags) & WHDR_DONE) != 0; i++)
+					 latest = i;
+				if (latest < 0 || rec_headers[latest].dwBytesRecorded < 2)
+					 return -96;
+
+				short* samples = (short*)rec_headers[latest].lpData;
+				int num_samples = (int)rec_headers[latest].dwBytesRecorded / 2;
+				for (i = 0; i < num_samples; i++)
+					 sum += (double)samples[i] * samples[i];
+				double db = 20.0 * log(sqrt(sum / num_samples) / 32768.0) / log(10.0);
+
+				return db < -96.0 ? -96 : db > 0.0 ? 0 : (int)db;
+		   }
+
+		   /// <summary>
+		   /// Opens the wave-out device with the buffer's format and queues a copy of its data;
+		   /// returns once queued. The device stays in ru until audioStopPlaying, and the copy
+		   /// until the next start.
+		   /// </summary>
+		   internal unsafe static AudioRetType audioStartPlaying(sbyte* buffer, int buflen)
+		   {
+				HWAVEOUT__* handle;
+				tWAVEFORMATEX format;
+				byte* hdr = (byte*)buffer;
+				AudioRetType ret_status = audioValidateFile(buffer, buflen, true);
+				if (ret_status != AudioRetType.audioRetTypeSuccess)
+					 return ret_status;
+
+				audioStopPlaying();
+				if (play_data != null)
+				{
+					 free(play_data);
+					 free(play_header);
+				}
+
+				uint data_size = (uint)(*(int*)(hdr + 40));
+				play_data = (sbyte*)malloc(data_size + 1);
+				memcpy(play_data, hdr + 44, data_size);
+				play_header = (wavehdr_tag*)malloc((uint)sizeof(wavehdr_tag));
+				memset(play_header, 0, (uint)sizeof(wavehdr_tag));
+				play_header->lpData = play_data;
+				play_header->dwBufferLength = data_size;
+
+				format.wFormatTag = 1;
+				format.nChannels = *(ushort*)(hdr + 22);
+				format.nSamplesPerSec = *(uint*)(hdr + 24);
+				format.wBitsPerSample = *(ushort*)(hdr + 34);
+				format.nBlockAlign = (ushort)(format.nChannels * format.wBitsPerSample / 8);
+				format.nAvgBytesPerSec = format.nSamplesPerSec * format.nBlockAlign;
+				format.cbSize = 0;
+				if (waveOutOpen(&handle, WAVE_MAPPER, &format, 0, 0, 0) != 0)
+					 return AudioRetType.audioRetTypeError;
+
+				waveOutPrepareHeader(handle, play_header, (uint)sizeof(wavehdr_tag));
+				waveOutWrite(handle, play_header, (uint)sizeof(wavehdr_tag));
+				ru = handle;
+
+				return AudioRetType.audioRetTypeSuccess;
+		   }
+
+		   /// <summary>
+		   /// The playback position in samples, 0 when no device is open.
+		   /// </summary>
+		   internal unsafe static uint audioGetPlaybackPosition()
+		   {
+				mmtime_tag position;
+				HWAVEOUT__* handle = ru;
+				if (handle == null)
+					 return 0;
+
+				position.wType = TIME_SAMPLES;
+				position.u = 0;
+				position.u_high = 0;
+				waveOutGetPosition(handle, &position, (uint)sizeof(mmtime_tag));
+
+				return position.u;
+		   }
 
 		   /// <summary>
 		   /// Reads the file into the buffer, as much of it as fits; the rest of the buffer is
