@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace EasyVCT.Tests
@@ -9,7 +11,7 @@ namespace EasyVCT.Tests
     {
         const int BufLen = 1852244;   // Form1's mAudioBuffer
 
-        /// <summary>A 44-byte-header PCM WAV image; frames[i][c] is channel c of frame i.</summary>
+        /// <summary>A 44-byte-header PCM WAV image; sample(i, c) is channel c of frame i.</summary>
         static byte[] Wav(int rate, int channels, int bits, int frames, Func<int, int, int> sample, int format = 1)
         {
             int bytes = bits / 8, size = frames * channels * bytes;
@@ -77,19 +79,24 @@ namespace EasyVCT.Tests
             Assert.Equal(AudioRetType.WAV_FILE_ERROR_OK, Module1.EasyVCT_AudioValidateFile(buffer, true));
             Assert.Equal(AudioRetType.audioRetTypeSuccess, Module1.EasyVCT_AudioConvertToStandardFormat(buffer));
             Assert.Equal(new[] { 44100, 88200 }, new[] { I(buffer, 24), I(buffer, 28) });
-            Assert.Equal(0x00100002, I(buffer, 32));                      // block align 2, 16 bits
+            Assert.Equal(0x00100002, I(buffer, 32));                        // block align 2, 16 bits
             Assert.Equal(1, BitConverter.ToInt16(buffer, 22));
-            Assert.Equal(88200, I(buffer, 40));             // 1 s at 44100 Hz mono
+            Assert.Equal(88200, I(buffer, 40));                             // 1 s at 44100 Hz mono
             Assert.Equal(I(buffer, 40) + 36, I(buffer, 4));
-            for (int k = 2000; k < 40000; k += 997)                         // (L + R) / 2 = sine / 4, resampler delay < 1 ms
+            for (int k = 2000; k < 40000; k += 997)                         // (L + R) / 2 = sine / 4, in step
                 Assert.InRange(S(buffer, k) - sine(k / 2.0) / 4, -100, 100);
+            // Written back as header + data only.
+            string saved = Path.Combine(TestUi.Home, "out.wav");
+            fixed (char* p = saved)
+                Module1.EasyVCT_AudioWrite(buffer, p);
+            Assert.Equal(buffer.Take(44 + 88200), File.ReadAllBytes(saved));
 
-            // 8-bit stereo (unsigned, 126 = 0): both channels 200 give 74 << 8.
-            File.WriteAllBytes(path, Wav(44100, 2, 8, 1000, (i, c) => c == 0 ? 200 : 200));
+            // 8-bit stereo (unsigned, 126 is 0): 200 and 100 give ((74 << 8) + (-26 << 8)) / 2.
+            File.WriteAllBytes(path, Wav(44100, 2, 8, 1000, (i, c) => c == 0 ? 200 : 100));
             Read(buffer, path);
             Module1.EasyVCT_AudioConvertToStandardFormat(buffer);
             Assert.Equal(new[] { 44100, 2000 }, new[] { I(buffer, 24), I(buffer, 40) });
-            Assert.Equal(74 << 8, S(buffer, 500));
+            Assert.Equal(6144, S(buffer, 500));
 
             // A file longer than the buffer is read as far as it fits, then reported as overflow.
             File.WriteAllBytes(path, Wav(44100, 1, 16, BufLen / 2, (i, c) => 0));
@@ -106,6 +113,39 @@ namespace EasyVCT.Tests
             fixed (byte* p = buffer)
                 Assert.Equal(AudioRetType.audioRetTypeError, Module1.audioResample((sbyte*)p, buffer.Length, 44100));
             Assert.Equal(before, buffer);
+        }
+
+        [Fact]
+        public void RecordingLevelIsTheLatestRmsInDbAndStopLeavesAStandardWav()
+        {
+            TestUi.FreshHome();
+            string mic = Path.Combine(TestUi.Home, "mic.wav");
+            var tone = Wav(44100, 1, 16, 3 * 44100, (i, c) => (int)(16384 * Math.Sin(2 * Math.PI * 441 * i / 44100.0)));
+            File.WriteAllBytes(mic, tone);
+            Environment.SetEnvironmentVariable("VS_STUB_MIC_WAV", mic);
+            var buffer = new byte[BufLen];
+            try
+            {
+                Assert.Equal(-96, Module1.EasyVCT_AudioGetRecordingAmplitude());     // not recording
+                Assert.Equal(AudioRetType.audioRetTypeSuccess, Module1.EasyVCT_AudioStartRecording(10));
+                int level = -96;
+                for (var end = DateTime.Now.AddSeconds(5); level == -96 && DateTime.Now < end; Thread.Sleep(10))
+                    level = Module1.EasyVCT_AudioGetRecordingAmplitude();
+                Assert.Equal(-9, level);                                          // half scale sine: 20 log10(0.5 / sqrt 2)
+            }
+            finally
+            {
+                Module1.EasyVCT_AudioStopRecording(buffer);
+                Environment.SetEnvironmentVariable("VS_STUB_MIC_WAV", null);
+            }
+            int size = I(buffer, 40);
+            Assert.InRange(size, 8820, 3 * 88200);
+            var header = buffer.Take(44).ToArray();                               // the mic's header but the sizes
+            Array.Copy(tone, 4, header, 4, 4);
+            Array.Copy(tone, 40, header, 40, 4);
+            Assert.Equal(tone.Take(44), header);
+            Assert.Equal(size + 36, I(buffer, 4));
+            Assert.Equal(tone.Skip(44).Take(size), buffer.Skip(44).Take(size));
         }
 
         [Fact]
