@@ -57,13 +57,13 @@ namespace EasyVCT
 					 return ret_status;
 
 				byte* hdr = (byte*)buffer;
-				if (*(ushort*)(hdr + 22) != 1 || *(ushort*)(hdr + 34) != 16 || rate == 0)
+				uint old_rate = (uint)(*(int*)(hdr + 24));
+				if (*(ushort*)(hdr + 22) != 1 || *(ushort*)(hdr + 34) != 16 || old_rate == 0)
 					 return AudioRetType.audioRetTypeError;
 
-				uint old_rate = (uint)(*(int*)(hdr + 24));
 				uint in_len = (uint)(*(int*)(hdr + 40)) / 2;
 				uint out_len = (uint)((ulong)in_len * rate / old_rate);
-				if (old_rate == 0 || !audioDataFits((long)out_len * 2, buflen))
+				if (!audioDataFits((long)out_len * 2, buflen))
 					 return AudioRetType.audioRetTypeError;
 
 				SpeexResamplerState_* st = speex_resampler_init(1, old_rate, rate, 4, &err);
