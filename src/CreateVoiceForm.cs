@@ -49,11 +49,10 @@ namespace EasyVCT
         }
 
         /// <summary>
-        /// The build blocks the window; the Refresh paints the working text before it starts.
+        /// The build blocks the window; createVoice paints it when it shows the progress bar.
         /// </summary>
         private void CreateVoiceForm_Shown(object sender, EventArgs e)
         {
-            this.Refresh();
             this.mSuccess = tts_exports.createVoice(this.mVoiceName, this.mFileNameList, this.mProgressBarBuilding);
             this.mProgressBarBuilding.Hide();
             this.mLabelMessage.Text = this.mSuccess ? this.mSuccessText : this.mFailText;

@@ -29,7 +29,9 @@ namespace EasyVCT
 					 progressBar.Value = 0;
 					 progressBar.Step = 1;
 					 progressBar.Show();
-					 progressBar.Refresh();
+					 // The build blocks the message loop: the window's pending paints (its
+					 // message, controls just hidden) are done before it starts.
+					 Application.DoEvents();
 				}
 				try
 				{

@@ -59,6 +59,27 @@ namespace EasyVCT.Tests
             return string.Join("\n", seen);
         }
 
+        /// <summary>
+        /// Opens Send to GPS, lets choose act on it, presses Send, then OK; returns the dialog's
+        /// texts before choose and after sending.
+        /// </summary>
+        static string[] Send(Form1 form, Action<Form> choose)
+        {
+            string[] texts = null;
+            TestUi.Answering(f =>
+            {
+                // The build paints the dialog, which may offer it again while it is answered.
+                if (texts != null)
+                    return false;
+                texts = new[] { TestUi.TextOf(f), null };
+                choose(f);
+                TestUi.Press(f, "Send");
+                texts[1] = TestUi.TextOf(f);
+                return TestUi.Press(f, "OK");
+            }, () => TestUi.Click(form, "buttonCreateVoice_Click"));
+            return texts;
+        }
+
         /// <summary>The entries of a .vpm: name length, UTF-16 name, payload length, payload.</summary>
         static (string name, byte[] data)[] Entries(string vpm)
         {
@@ -76,35 +97,24 @@ namespace EasyVCT.Tests
             Form1 form = RecordedVoice();
             string mtp = NewDir();
             Environment.SetEnvironmentVariable("VS_STUB_MTP_DIR", mtp);
-            string[] labels = new string[3];
             try
             {
-                TestUi.Answering(f =>
+                string[] texts = Send(form, f =>
                 {
-                    labels[0] = TestUi.TextOf(f);
                     Directory.CreateDirectory(mtp + "Nuvi/Garmin");
                     File.WriteAllText(mtp + "Nuvi/Garmin/GarminDevice.xml", "<Device><MassStorageMode><DataType><Name>VCTVoices</Name>"
                         + "<File><Location><Path>Voice/VCT</Path></Location></File></DataType></MassStorageMode></Device>");
                     Directory.CreateDirectory(mtp + "Other/Garmin");
                     File.WriteAllText(mtp + "Other/Garmin/GarminDevice.xml", "<Device><Path>Voice</Path></Device>");
                     TestUi.Press(f, "Try Again");
-                    TestUi.Press(f, "Send");
-                    labels[1] = TestUi.TextOf(f);
-                    return TestUi.Press(f, "OK");
-                }, () => TestUi.Click(form, "buttonCreateVoice_Click"));
-                Assert.Contains(Module1.GetString("TXT_NO_DEVICES_FOUND"), labels[0]);
-                Assert.Contains("Try Again", labels[0]);
-                Assert.Contains(Module1.GetString("TXT_SUCCESS"), labels[1]);
+                });
+                Assert.Contains(Module1.GetString("TXT_NO_DEVICES_FOUND"), texts[0]);
+                Assert.Contains("Try Again", texts[0]);
+                Assert.Contains(Module1.GetString("TXT_SUCCESS"), texts[1]);
                 Assert.Equal(File.ReadAllBytes(TestUi.VoiceDir("V") + "V.vpm"), File.ReadAllBytes(mtp + "Nuvi/Voice/VCT/V.vpm"));
 
-                TestUi.Answering(f =>
-                {
-                    TestUi.All(f).OfType<ComboBox>().Single().SelectedIndex = 1;
-                    TestUi.Press(f, "Send");
-                    labels[2] = TestUi.TextOf(f);
-                    return TestUi.Press(f, "OK");
-                }, () => TestUi.Click(form, "buttonCreateVoice_Click"));
-                Assert.Contains(Module1.GetString("TXT_DEVICE_DOES_NOT_SUPPORT_VCT_VOICES"), labels[2]);
+                texts = Send(form, f => TestUi.All(f).OfType<ComboBox>().Single().SelectedIndex = 1);
+                Assert.Contains(Module1.GetString("TXT_DEVICE_DOES_NOT_SUPPORT_VCT_VOICES"), texts[1]);
                 Assert.False(Directory.Exists(mtp + "Other/Voice"));
             }
             finally
