@@ -22,19 +22,19 @@ namespace EasyVCT
 				byte[] buffer = new byte[1852244];
 				BinaryWriter writer = null;
 				bool result = true;
-				if (progressBar != null)
-				{
-					 progressBar.Minimum = 0;
-					 progressBar.Maximum = fileNameList.Count;
-					 progressBar.Value = 0;
-					 progressBar.Step = 1;
-					 progressBar.Show();
-					 // The build blocks the message loop: the window's pending paints (its
-					 // message, controls just hidden) are done before it starts.
-					 Application.DoEvents();
-				}
 				try
 				{
+					 if (progressBar != null)
+					 {
+						  progressBar.Minimum = 0;
+						  progressBar.Maximum = fileNameList.Count;
+						  progressBar.Value = 0;
+						  progressBar.Step = 1;
+						  progressBar.Show();
+						  // The build blocks the message loop: the window's pending paints (its
+						  // message, controls just hidden) are done before it starts.
+						  Application.DoEvents();
+					 }
 					 writer = new BinaryWriter(File.Open(voice_dir + voiceName + ".vpm", FileMode.Create));
 					 WriteVoiceEntry(writer, voiceName + ".vxml", File.ReadAllBytes(voice_dir + voiceName + ".vxml"));
 					 ArrayList entries = new ArrayList();
