@@ -13,9 +13,13 @@ namespace EasyVCT.Tests
     /// <summary>Start, New Voice, choosing a voice, saved settings and translations.</summary>
     public class StartTests
     {
+        private static string display;
+
         private static string Run(string program, string args)
         {
-            var p = Process.Start(new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true });
+            var info = new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["DISPLAY"] = display;
+            var p = Process.Start(info);
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             return output.Trim();
@@ -26,10 +30,14 @@ namespace EasyVCT.Tests
         {
             string home = Path.Combine(Path.GetTempPath(), "vsstart-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
+            // A display of its own, so that no window of the tests' own is found.
+            Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1280x1024x24 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+            display = ":" + xvfb.StandardOutput.ReadLine();
             var info = new ProcessStartInfo("mono", "\"" + typeof(Module1).Assembly.Location + "\"") { UseShellExecute = false };
             info.EnvironmentVariables["HOME"] = home;
             info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            info.EnvironmentVariables["DISPLAY"] = display;
             Process program = Process.Start(info);
             try
             {
@@ -50,6 +58,7 @@ namespace EasyVCT.Tests
             {
                 if (!program.HasExited)
                     program.Kill();
+                xvfb.Kill();
             }
         }
 
