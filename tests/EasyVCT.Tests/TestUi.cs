@@ -19,6 +19,10 @@ namespace EasyVCT.Tests
     {
         internal static string Home;
 
+        // Every dialog seen stays reachable: Mono's Windows Forms can throw while finalizing a
+        // message box after its owner's fonts, which would end the test run.
+        private static readonly List<Form> keptAlive = new List<Form>();
+
         /// <summary>Points HOME at a new empty folder and reloads paths and strings.</summary>
         internal static void FreshHome()
         {
@@ -86,6 +90,7 @@ namespace EasyVCT.Tests
                     if (known.Contains(f) || !f.Visible)
                         continue;
                     known.Add(f);
+                    keptAlive.Add(f);
                     f.BeginInvoke((Action)(() =>
                     {
                         string text = TextOf(f);
