@@ -179,7 +179,9 @@ namespace EasyVCT.Tests
             Assert.Equal(22050 * 2, new FileInfo(speaker).Length);
 
             TestUi.Click(form, "buttonPlay_Click");
+            Until(() => cursor.Visible && cursor.Left > Wave(form).Left);
             TestUi.Click(form, "buttonPlay_Click");
+            Assert.False(Module1.EasyVCT_AudioPlaying());
             Assert.Equal(Module1.GetString("TXT_PLAY"), Text(form, "mButtonPlay"));
             Assert.False(((Timer)TestUi.Get(form, "mTimerPlaybackProgress")).Enabled);
             form.Close();
