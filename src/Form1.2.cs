@@ -25,6 +25,8 @@ namespace EasyVCT
 				return;
 
 			mListBoxPhrases.SelectedIndex = index;
+			// Repaints the list so a phrase just recorded or imported shows bold.
+			mListBoxPhrases.Invalidate();
 			fileName = mFileNameList[index].ToString();
 			wavFilePath = new string(Module1.getVoiceDirPath()) + mVoiceName + "\\" + fileName + ".wav";
 			if( File.Exists(wavFilePath) )
@@ -84,7 +86,8 @@ namespace EasyVCT
 					min = Math.Min(min, sample);
 					max = Math.Max(max, sample);
 				}
-				mWaveGraphics.DrawLine(Pens.LightGreen, x, middle - max * middle / 32768, x, middle - min * middle / 32768);
+				// One pixel longer, so silence still shows as a flat line.
+				mWaveGraphics.DrawLine(Pens.LightGreen, x, middle - max * middle / 32768, x, middle - min * middle / 32768 + 1);
 			}
 
 			if( mFirstMarkerX != -1 )
@@ -148,9 +151,6 @@ namespace EasyVCT
 				// The edits belonged to the replaced audio.
 				Module1.SetVoiceSetting(mVoiceName, mFileNameList[mIndex].ToString(), "");
 
-				// Redraws the list so the phrase shows bold, then the new waveform.
-				mListBoxPhrases.Invalidate();
-				mListBoxPhrases.Refresh();
 				SetPhrase(mIndex);
 
 				// A peak below 1% of full scale (-40 dB) counts as nearly silent.
