@@ -20,6 +20,8 @@ namespace EasyVCT.Tests
             Environment.SetEnvironmentVariable("VS_STUB_MIC_WAV", null);
             Environment.SetEnvironmentVariable("VS_STUB_SPEAKER_FILE", null);
             Module1.CreateVoice("V", "English");
+            // The last voice name outlives FreshHome; V must open directly (SetVoice's own path).
+            Module1.nv_set_last_name("V");
             return new Form1();
         }
 
