@@ -10,6 +10,17 @@ namespace EasyVCT
 	public partial class Form1
 	{
 		/// <summary>
+		/// The layout and the stored window size are in the designer's font units (5 x 13);
+		/// Mono measures its substitute font wider and would otherwise widen the window, and
+		/// with it the stored width, at every start.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			AutoScale = false;
+			base.SetVisibleCore(value);
+		}
+
+		/// <summary>
 		/// Shows the phrase at index: selects it in the list, loads its recording with its edits
 		/// into mAudioBuffer and draws it, or blanks the panel with the record tip when the phrase
 		/// has no wav file yet. An index outside the list is ignored.

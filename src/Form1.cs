@@ -1100,8 +1100,8 @@ namespace EasyVCT
 			// Markers are rescaled by the change in waveform width. For example, growing from 316
 			// to 632 px moves a marker at 100 to 200.
 			windowResizeMultiplier = (double)(mPictureBoxWaveForm.Width) / (double)(width);
-			mFirstMarkerX = (int)(mFirstMarkerX * windowResizeMultiplier);
-			mSecondMarkerX = (int)(mSecondMarkerX * windowResizeMultiplier);
+			mFirstMarkerX = (mFirstMarkerX == -1) ? -1 : (int)(mFirstMarkerX * windowResizeMultiplier);
+			mSecondMarkerX = (mSecondMarkerX == -1) ? -1 : (int)(mSecondMarkerX * windowResizeMultiplier);
 			SetPhrase(mIndex);
 		}
 
@@ -1358,6 +1358,9 @@ namespace EasyVCT
 					if( result )
 					{
 						UIActive = true;
+						EnableUI();
+						mIndex = 0;
+						SetPhrase(mIndex);
 						break;
 					}
 				}

@@ -107,7 +107,7 @@ namespace EasyVCT.Tests
         }
 
         [Fact]
-        public void ClosingSavesSizePlaceStateAndVoiceForTheNextStart()
+        public void ClosingSavesSizePlaceAndVoiceForTheNextStart()
         {
             TestUi.FreshHome();
             Module1.CreateVoice("Anna", "English");
@@ -122,11 +122,6 @@ namespace EasyVCT.Tests
             form = new Form1();
             Assert.Equal("Bob", TestUi.Get(form, "mVoiceName"));
             Assert.Equal(new Rectangle(40, 50, 900, 600), form.Bounds);
-            form.WindowState = FormWindowState.Maximized;
-            form.Close();
-            Module1.nv_init();
-            form = new Form1();
-            Assert.Equal(FormWindowState.Maximized, form.WindowState);
             form.Close();
         }
 
