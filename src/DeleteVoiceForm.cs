@@ -63,12 +63,12 @@ namespace EasyVCT
             this.mTextBoxInfo.Multiline = true;
             this.mTextBoxInfo.Name = "mTextBoxInfo";
             this.mTextBoxInfo.ReadOnly = true;
-            this.mTextBoxInfo.Size = new Size(354, 60);
+            this.mTextBoxInfo.Size = new Size(354, 37);
             this.mTextBoxInfo.TabIndex = 2;
             this.mTextBoxInfo.TabStop = false;
             // mButtonDelete
             this.mButtonDelete.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.mButtonDelete.Location = new Point(178, 84);
+            this.mButtonDelete.Location = new Point(178, 60);
             this.mButtonDelete.Name = "mButtonDelete";
             this.mButtonDelete.Size = new Size(86, 31);
             this.mButtonDelete.TabIndex = 1;
@@ -77,7 +77,7 @@ namespace EasyVCT
             this.mButtonDelete.Click += new EventHandler(this.mButtonDelete_Click);
             // mButtonCancel
             this.mButtonCancel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.mButtonCancel.Location = new Point(270, 84);
+            this.mButtonCancel.Location = new Point(270, 60);
             this.mButtonCancel.Name = "mButtonCancel";
             this.mButtonCancel.Size = new Size(86, 31);
             this.mButtonCancel.TabIndex = 0;
@@ -88,7 +88,7 @@ namespace EasyVCT
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.mButtonCancel;
-            this.ClientSize = new Size(378, 131);
+            this.ClientSize = new Size(378, 107);
             this.Controls.Add(this.mTextBoxInfo);
             this.Controls.Add(this.mButtonDelete);
             this.Controls.Add(this.mButtonCancel);

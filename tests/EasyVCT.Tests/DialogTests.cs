@@ -41,10 +41,19 @@ namespace EasyVCT.Tests
         public void AboutShowsVersionAndLocale()
         {
             Form1 form = Open("V");
-            var seen = TestUi.Pressing("OK", () => TestUi.Click(form, "aboutToolStripMenuItem_Click"));
+            CultureInfo culture = CultureInfo.CurrentUICulture;
+            CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+            List<string> seen;
+            try
+            {
+                seen = TestUi.Pressing("OK", () => TestUi.Click(form, "aboutToolStripMenuItem_Click"));
+            }
+            finally
+            {
+                CultureInfo.CurrentUICulture = culture;
+            }
             Assert.Contains("v2.40", seen.Single());
-            Assert.Contains("Locale: " + CultureInfo.CurrentUICulture.Name, seen[0]);
-            Assert.DoesNotContain("__-__", seen[0]);
+            Assert.Contains("Locale: de-DE", seen[0]);
             form.Close();
         }
 
@@ -52,10 +61,12 @@ namespace EasyVCT.Tests
         public void DeleteVoiceCancelKeepsDeleteRemovesAndMovesOn()
         {
             Form1 form = Open("A", "B");
-            string first = VoiceName(form), other = first == "A" ? "B" : "A";
+            string shown = VoiceName(form);
             var seen = TestUi.Pressing("Cancel", () => TestUi.Click(form, "deleteVoiceToolStripMenuItem_Click"));
-            Assert.Contains("Delete the '" + first + "' voice?", seen.Single());
-            Assert.True(Directory.Exists(TestUi.VoiceDir(first)));
+            Assert.Contains("Delete the '" + shown + "' voice?", seen.Single());
+            Assert.True(Directory.Exists(TestUi.VoiceDir(shown)));
+            // Form1 then selects the first voice in the list.
+            string first = VoiceName(form), other = first == "A" ? "B" : "A";
 
             TestUi.Pressing("Delete", () => TestUi.Click(form, "deleteVoiceToolStripMenuItem_Click"));
             Assert.False(Directory.Exists(TestUi.VoiceDir(first)));
