@@ -87,13 +87,18 @@ namespace EasyVCT.Tests
             var names = new Queue<string>(new[] { "x:y", "A", "B" });
             // Each name is typed and OK clicked once the message box for the previous one has
             // been answered.
+            bool waiting = false;
             var seen = TestUi.Answering(f =>
             {
                 if (!(f is CopyVoiceForm))
+                {
+                    waiting = false;
                     return TestUi.Press(f, "OK");
-                if (Application.OpenForms.Count > 2)
+                }
+                if (waiting)
                     return false;
                 TestUi.All(f).OfType<TextBox>().First(t => !t.ReadOnly).Text = names.Dequeue();
+                waiting = true;
                 f.BeginInvoke((Action)(() => TestUi.Press(f, "OK")));
                 return names.Count == 0;
             }, () => TestUi.Click(form, "mCopyVoiceToolStripMenuItem_Click"));
