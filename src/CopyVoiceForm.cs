@@ -102,7 +102,6 @@ namespace EasyVCT
             this.SuspendLayout();
             // mTextBoxInfo
             this.mTextBoxInfo.BorderStyle = BorderStyle.None;
-            this.mTextBoxInfo.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mTextBoxInfo.Location = new Point(12, 12);
             this.mTextBoxInfo.Multiline = true;
             this.mTextBoxInfo.Name = "mTextBoxInfo";
@@ -112,19 +111,16 @@ namespace EasyVCT
             this.mTextBoxInfo.TabStop = false;
             // mLabelName
             this.mLabelName.AutoSize = true;
-            this.mLabelName.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mLabelName.Location = new Point(44, 61);
             this.mLabelName.Name = "mLabelName";
             this.mLabelName.Size = new Size(38, 13);
             this.mLabelName.Text = "Name:";
             // mTextBoxName
-            this.mTextBoxName.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mTextBoxName.Location = new Point(125, 58);
             this.mTextBoxName.Name = "mTextBoxName";
             this.mTextBoxName.Size = new Size(231, 20);
             this.mTextBoxName.TabIndex = 0;
             // mButtonOK
-            this.mButtonOK.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mButtonOK.Location = new Point(178, 100);
             this.mButtonOK.Name = "mButtonOK";
             this.mButtonOK.Size = new Size(86, 31);
@@ -133,7 +129,6 @@ namespace EasyVCT
             this.mButtonOK.UseVisualStyleBackColor = true;
             this.mButtonOK.Click += new EventHandler(this.mButtonOK_Click);
             // mButtonCancel
-            this.mButtonCancel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mButtonCancel.Location = new Point(270, 100);
             this.mButtonCancel.Name = "mButtonCancel";
             this.mButtonCancel.Size = new Size(86, 31);
@@ -145,6 +140,7 @@ namespace EasyVCT
             this.AcceptButton = this.mButtonOK;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.mButtonCancel;
             this.ClientSize = new Size(378, 147);
             this.Controls.Add(this.mTextBoxInfo);
             this.Controls.Add(this.mLabelName);

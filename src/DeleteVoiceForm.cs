@@ -58,7 +58,6 @@ namespace EasyVCT
             this.SuspendLayout();
             // mTextBoxInfo
             this.mTextBoxInfo.BorderStyle = BorderStyle.None;
-            this.mTextBoxInfo.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mTextBoxInfo.Location = new Point(12, 12);
             this.mTextBoxInfo.Multiline = true;
             this.mTextBoxInfo.Name = "mTextBoxInfo";
@@ -67,7 +66,6 @@ namespace EasyVCT
             this.mTextBoxInfo.TabIndex = 2;
             this.mTextBoxInfo.TabStop = false;
             // mButtonDelete
-            this.mButtonDelete.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mButtonDelete.Location = new Point(178, 60);
             this.mButtonDelete.Name = "mButtonDelete";
             this.mButtonDelete.Size = new Size(86, 31);
@@ -76,7 +74,6 @@ namespace EasyVCT
             this.mButtonDelete.UseVisualStyleBackColor = true;
             this.mButtonDelete.Click += new EventHandler(this.mButtonDelete_Click);
             // mButtonCancel
-            this.mButtonCancel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.mButtonCancel.Location = new Point(270, 60);
             this.mButtonCancel.Name = "mButtonCancel";
             this.mButtonCancel.Size = new Size(86, 31);
