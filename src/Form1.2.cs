@@ -124,6 +124,17 @@ namespace EasyVCT
 			mPictureBoxWaveForm.Invalidate();
 		}
 
+		/// <summary>
+		/// Form1_KeyDown takes Space for Record; Mono's buttons click on Space's key-up even
+		/// then, so the focused button would stop the recording just started.
+		/// </summary>
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			if( e.KeyData == Keys.Space )
+				e.Handled = true;
+			base.OnKeyUp(e);
+		}
+
 		unsafe private void buttonRecord_Click(object sender, System.EventArgs e)
 		{
 			string wavFilePath;

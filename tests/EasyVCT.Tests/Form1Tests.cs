@@ -147,13 +147,16 @@ namespace EasyVCT.Tests
             Assert.True(Peak(wav) > 9000);
             Assert.True(Pixels(form, Color.LightGreen) > 1000);
 
-            // Silence, started by Space and stopped by the 10 s timer.
+            // Silence, started by a real Space key on the focused Record button and stopped by
+            // the 10 s timer.
             Environment.SetEnvironmentVariable("VS_STUB_MIC_WAV", null);
             List(form).SelectedIndex = 1;
+            ((Button)TestUi.Get(form, "mButtonRecord")).Focus();
             seen = TestUi.Pressing("OK", () =>
             {
-                TestUi.Call(form, "Form1_KeyDown", form, new KeyEventArgs(Keys.Space));
-                TestUi.Pump(300);
+                System.Diagnostics.Process.Start("xdotool", "windowfocus --sync " + form.Handle + " key space").WaitForExit();
+                TestUi.Pump(500);
+                Assert.True((bool)TestUi.Get(form, "mRecording"));
                 TestUi.Click(form, "timerRecording_Tick");
             });
             Assert.Contains(Module1.GetString("TXT_AUDIO_VOLUME_LOW_WARNING"), seen.Single());
