@@ -31,6 +31,9 @@ namespace EasyVCT.Tests
             Environment.SetEnvironmentVariable("HOME", Home);
             // Mono reads HOME once at start; the application-data folder follows XDG_CONFIG_HOME.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+            // Mono's file dialogs open in the Desktop folder on a new machine and stop at a
+            // message box when it is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Module1.initPaths();
             Module1.nv_init();
             Module1.InitTextStrings();
