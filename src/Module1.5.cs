@@ -11,10 +11,9 @@ namespace EasyVCT
 	{
 		   /// <summary>
 		   /// Builds "<voice>.vpm" in the voice folder: the voice's vxml, then blank, pause and every
-		   /// phrase of fileNameList (with its edits) as Ogg Vorbis, each as one entry laid out like
-		   /// the block CreateInstallerExecutable appends: name length (int), name in UTF-16,
-		   /// payload length (int), payload. The bar moves one step per phrase. False on any
-		   /// failure, a phrase without its recording included.
+		   /// phrase of fileNameList (with its edits) as Ogg Vorbis, each as one entry written by
+		   /// WriteVoiceEntry, as CreateInstallerExecutable appends the .vpm. The bar moves one step
+		   /// per phrase. False on any failure, a phrase without its recording included.
 		   /// </summary>
 		   internal unsafe static bool CreateVoiceFile(string voiceName, ArrayList fileNameList, ProgressBar progressBar)
 		   {
@@ -73,6 +72,10 @@ namespace EasyVCT
 				return result;
 		   }
 
+		   /// <summary>
+		   /// One entry of a voice block: name length (int), name in UTF-16, payload length (int),
+		   /// payload.
+		   /// </summary>
 		   internal static void WriteVoiceEntry(BinaryWriter writer, string name, byte[] payload)
 		   {
 				byte[] name_bytes = new UnicodeEncoding().GetBytes(name);

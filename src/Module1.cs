@@ -1207,18 +1207,11 @@ namespace EasyVCT
 		   internal static void CreateInstallerExecutable(string outputExecutableFilePath, string inputExecutableFilePath, string vpmFilePath)
 		   {
 				FileInfo input_info = new FileInfo(inputExecutableFilePath);
-				FileInfo vpm_info = new FileInfo(vpmFilePath);
 				BinaryWriter writer = new BinaryWriter(File.Open(outputExecutableFilePath, FileMode.Create));
 				try
 				{
 					 writer.Write(File.ReadAllBytes(inputExecutableFilePath));
-					 UnicodeEncoding encoding = new UnicodeEncoding();
-					 string vpm_name = Path.GetFileName(vpmFilePath);
-					 byte[] name_bytes = encoding.GetBytes(vpm_name);
-					 writer.Write(name_bytes.Length);
-					 writer.Write(name_bytes);
-					 writer.Write((int)vpm_info.Length);
-					 writer.Write(File.ReadAllBytes(vpmFilePath));
+					 WriteVoiceEntry(writer, Path.GetFileName(vpmFilePath), File.ReadAllBytes(vpmFilePath));
 					 writer.Write(input_info.Length);
 				}
 				finally
