@@ -439,7 +439,14 @@ namespace EasyVCT
 				RectangleF r2 = r1;
 				vuGraphics.DrawString(text, this.Font, whiteSmokeBrush, r2, TextFormat );
 
+				// The previous meter bitmap and this tick's drawing objects are freed; the waveform
+				// buffer stays.
+				Image previous = mPictureBoxWaveForm.Image;
 				mPictureBoxWaveForm.Image = bmp;
+				if( (previous != null) && (previous != mWaveFormBuffer) )
+					previous.Dispose();
+				foreach( IDisposable drawn in new IDisposable[] { g, TextFormat, whiteSmokeBrush, lightGreenBrush, redBrush, yellowBrush, greyBrush, darkGreyBrush, blackBrush } )
+					drawn.Dispose();
 			}
 		}
 
@@ -798,6 +805,7 @@ namespace EasyVCT
                     e.Graphics.DrawString(mListBoxPhrases.Items[e.Index].ToString(), boldFont, Brushes.Black, e.Bounds.X, e.Bounds.Y);
                 else
                     e.Graphics.DrawString(mListBoxPhrases.Items[e.Index].ToString(), font, Brushes.Black, e.Bounds.X, e.Bounds.Y);
+                boldFont.Dispose();
 			}
 		}
 

@@ -122,11 +122,12 @@ namespace EasyVCT
 				// 44100 Hz gives 1.0 s.
 				double arec_len = (double)num_samples_oct16 / (double)(*(int*)((byte*)wavehdr_ptr + 24));
 				// A right bound past the end is clamped rather than rejected; a left bound at or
-				// past the end, or an empty or inverted range, is an error.
+				// past the end, or an empty or inverted range, is an error (a right of 0 keeps to
+				// the end).
 				if (right > (double)arec_len)
 					 right = (double)arec_len;
 
-				if ((double)left >= arec_len || right > (double)arec_len || right <= (double)left)
+				if ((double)left >= arec_len || right > (double)arec_len || (right != 0.0 && right <= (double)left))
 					 return AudioRetType.audioRetTypeError;
 
 				// Seconds are turned into frame counts by proportion. Example: left 0.25 s of a
@@ -315,17 +316,27 @@ namespace EasyVCT
 				short sample_s = 0;
 				// A byte cursor reads the source while samples_ptr writes the output over the same
 				// memory; output never gets ahead of input for stereo input, since every output
-				// frame of 2 bytes consumes at least 2 input bytes.
+				// frame of 2 bytes consumes at least 2 input bytes. 8-bit mono input doubles, so it
+				// is first moved to the back half of the output, where it is read ahead of the writes.
 				uint8_ptr = (byte*)((byte*)buffer + 44);
 				samples_ptr = (short*)((buffer + 44));
+				if (num_bits == (int)8 && num_channels == (int)1)
+				{
+					 for (i = num_samples_oct16 - 1; i >= 0; i--)
+						  uint8_ptr[num_samples_oct16 + i] = uint8_ptr[i];
+					 uint8_ptr += num_samples_oct16;
+				}
 				for (i = 0; i < num_samples_oct16; i++)
 				{
 					 if (num_bits == (int)8)
 					 {
-						  // 8-bit mono input takes no branch, so sample_s keeps its previous value
-						  // here.
 						  if (num_channels == (int)1)
 						  {
+								new_sample_8 = *uint8_ptr;
+
+								uint8_ptr++;
+
+								sample_s = (short)((new_sample_8 - 128) << 8);
 						  }
 						  else
 						  {
@@ -334,9 +345,9 @@ namespace EasyVCT
 
 								uint8_ptr++;
 
-								// 8-bit samples are unsigned, so a fixed offset is taken off
+								// 8-bit samples are unsigned, so the midpoint 128 is taken off
 								// before shifting left 8 bits to scale into the 16-bit range.
-								new_sample_16 = (short)(new_sample_8 - 126);
+								new_sample_16 = (short)(new_sample_8 - 128);
 
 								sample_s_1 = (short)(new_sample_16 << 8);
 
@@ -344,7 +355,7 @@ namespace EasyVCT
 
 								uint8_ptr++;
 
-								new_sample_16 = (short)(new_sample_8 - 126);
+								new_sample_16 = (short)(new_sample_8 - 128);
 
 								sample_s_2 = (short)(new_sample_16 << 8);
 
@@ -667,6 +678,7 @@ namespace EasyVCT
 				lines_file_stream = new StreamReader(File.OpenRead(filename));
 				s_ret = "";
 				i = 0;
+				using (lines_file_stream)
 				while (true)
 				{
 					 temp = lines_file_stream.ReadLine();
@@ -875,9 +887,7 @@ namespace EasyVCT
 				text = text.Replace("<voice_creator></voice_creator>", creator_tag);
 				try
 				{
-					 // OpenWrite does not truncate, so a shorter result over an older, longer file
-					 // leaves the old tail in place.
-					 out_stream = File.OpenWrite(voice_path);
+					 out_stream = File.Create(voice_path);
 					 WriteUtf8(out_stream, text);
 				}
 				finally
@@ -891,7 +901,6 @@ namespace EasyVCT
 
 		   /// <summary>
 		   /// Writes the info file: name, language, then one empty element per phrase file name.
-		   /// OpenWrite does not truncate an existing longer file.
 		   /// </summary>
 		   internal unsafe static void CreateVoiceInfo(string voiceName, string languageName, ArrayList fileNameList)
 		   {
@@ -899,7 +908,7 @@ namespace EasyVCT
 				string info_path = new String(getVoiceDirPath()) + voiceName + "\\" + voiceName + "_info.txt";
 				try
 				{
-					 info_stream = File.OpenWrite(info_path);
+					 info_stream = File.Create(info_path);
 					 WriteUtf8(info_stream, "<name>" + voiceName + "</name>\n");
 					 WriteUtf8(info_stream, "<language>" + languageName + "</language>\n");
 					 foreach (string file_name in fileNameList)
@@ -1337,14 +1346,13 @@ namespace EasyVCT
 		   }
 
 		   /// <summary>
-		   /// Writes the settings in the tag format read at startup. OpenWrite does not truncate,
-		   /// so a shorter file leaves old text after the new tags. vo must be set before this
-		   /// call.
+		   /// Writes the settings in the tag format read at startup, replacing the file. vo must be
+		   /// set before this call.
 		   /// </summary>
 		   internal unsafe static void nv_save()
 		   {
 				string path = new String(getNonVolFilePath());
-				FileStream file_stream = File.OpenWrite(path);
+				FileStream file_stream = File.Create(path);
 				StreamWriter writer = new StreamWriter(file_stream);
 				writer.WriteLine("<width>" + vm + "</width>");
 				writer.WriteLine("<height>" + vn + "</height>");
@@ -1511,10 +1519,9 @@ namespace EasyVCT
 				{
 					 int probe = 2;
 					 int shift = 0;
-					 // Finds the smallest power of two at or above the operand; half its exponent
-					 // sets the starting power of four, from which one result bit is decided per
-					 // step.
-					 while (probe < operand)
+					 // Finds the smallest power of two above the operand; half its exponent sets the
+					 // starting power of four, from which one result bit is decided per step.
+					 while (probe <= operand)
 					 {
 						  shift++;
 						  probe <<= 1;

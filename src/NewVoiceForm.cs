@@ -41,9 +41,9 @@ namespace EasyVCT
                 mComboBoxLanguage.Items.Add(languageCode);
             }
 
-            // This throws if the folder has no .vxml files, because index 0 is out of range on an
-            // empty list.
-            mComboBoxLanguage.SelectedIndex = 0;
+            // With no .vxml files in the folder the list stays empty and nothing is selected.
+            if (mComboBoxLanguage.Items.Count > 0)
+                mComboBoxLanguage.SelectedIndex = 0;
             mComboBoxLanguage.DropDownStyle = ComboBoxStyle.DropDownList;
 
             mTextBoxInfo.Text = tts_exports.getStringResource("TXT_GIVE_VOICE_A_NAME");
@@ -68,8 +68,9 @@ namespace EasyVCT
 
         private void buttonStart_Click(object sender, System.EventArgs e)
         {
-            // An empty name does nothing, and the dialog stays open without a message.
-            if (this.mTextBoxName.Text.Length > 0)
+            // An empty name, or no language to choose, does nothing, and the dialog stays open
+            // without a message.
+            if (this.mTextBoxName.Text.Length > 0 && mComboBoxLanguage.SelectedIndex >= 0)
             {
                 bool legalName = true;
                 // The candidate voice folder is the voice directory plus the raw name. It is used

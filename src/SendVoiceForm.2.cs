@@ -41,8 +41,14 @@ namespace EasyVCT
             if (stream != null)
             {
                 reader = new XmlTextReader(stream);
-                loadDirectory = this.getLoadDirectory(reader);
-                reader.Close();
+                try
+                {
+                    loadDirectory = this.getLoadDirectory(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
 
                 voiceFilePath = tts_exports.getVoiceDirPath() + mVoiceName + @"\" + mVoiceName + ".vpm";
 
@@ -52,8 +58,15 @@ namespace EasyVCT
                     {
                         if (PortableDevices.GetFreeSpace(device.DeviceID) >= new FileInfo(voiceFilePath).Length)
                         {
-                            PortableDevices.SendFile(device.DeviceID, voiceFilePath, loadDirectory + "/" + mVoiceName + ".vpm");
-                            sendingSucceeded = true;
+                            try
+                            {
+                                PortableDevices.SendFile(device.DeviceID, voiceFilePath, loadDirectory + "/" + mVoiceName + ".vpm");
+                                sendingSucceeded = true;
+                            }
+                            catch (Exception)
+                            {
+                                mLabelMessage.Text = tts_exports.getStringResource("TXT_ERROR");
+                            }
                         }
                         else
                         {

@@ -193,8 +193,14 @@ namespace EasyVCT
             {
                 // garminDevice.xml exists and has the information we want
                 reader = new XmlTextReader(garminDeviceFile);
-                loadDirectory = this.getLoadDirectory(reader);
-                reader.Close();
+                try
+                {
+                    loadDirectory = this.getLoadDirectory(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
 
                 voiceFilePath = tts_exports.getVoiceDirPath() + mVoiceName + @"\" + mVoiceName + ".vpm"; 
                 // Forward slashes in the device's path become backslashes. For example,
@@ -226,8 +232,16 @@ namespace EasyVCT
                                 if (drive.AvailableFreeSpace >= voiceFileSize)
                                 {
                                     // An existing voice file with the same name is overwritten.
-                                    File.Copy(voiceFilePath, destinationFilePath, true);
-                                    sendingSucceeded = true;
+                                    // A copy that fails, e.g. into a missing folder, is an error.
+                                    try
+                                    {
+                                        File.Copy(voiceFilePath, destinationFilePath, true);
+                                        sendingSucceeded = true;
+                                    }
+                                    catch (Exception)
+                                    {
+                                        mLabelMessage.Text = tts_exports.getStringResource("TXT_ERROR");
+                                    }
                                 }
                                 else
                                 {

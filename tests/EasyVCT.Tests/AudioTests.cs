@@ -91,12 +91,20 @@ namespace EasyVCT.Tests
                 Module1.EasyVCT_AudioWrite(buffer, p);
             Assert.Equal(buffer.Take(44 + 88200), File.ReadAllBytes(saved));
 
-            // 8-bit stereo (unsigned, 126 is 0): 200 and 100 give ((74 << 8) + (-26 << 8)) / 2.
+            // 8-bit stereo (unsigned, 128 is 0): 200 and 100 give ((72 << 8) + (-28 << 8)) / 2.
             File.WriteAllBytes(path, Wav(44100, 2, 8, 1000, (i, c) => c == 0 ? 200 : 100));
             Read(buffer, path);
             Module1.EasyVCT_AudioConvertToStandardFormat(buffer);
             Assert.Equal(new[] { 44100, 2000 }, new[] { I(buffer, 24), I(buffer, 40) });
-            Assert.Equal(6144, S(buffer, 500));
+            Assert.Equal(5632, S(buffer, 500));
+
+            // 8-bit mono: each byte b becomes (b - 128) << 8, in order.
+            File.WriteAllBytes(path, Wav(44100, 1, 8, 1000, (i, c) => i % 256));
+            Read(buffer, path);
+            Module1.EasyVCT_AudioConvertToStandardFormat(buffer);
+            Assert.Equal(2000, I(buffer, 40));
+            foreach (int k in new[] { 0, 1, 2, 255, 300, 999 })
+                Assert.Equal((k % 256 - 128) << 8, S(buffer, k));
 
             // A file longer than the buffer is read as far as it fits, then reported as overflow.
             File.WriteAllBytes(path, Wav(44100, 1, 16, BufLen / 2, (i, c) => 0));
@@ -167,6 +175,12 @@ namespace EasyVCT.Tests
                 Assert.InRange(S(buffer, k) - (33075 + k) / 10 * 1.4, -2, 2);
             // The file itself is untouched.
             Assert.Equal(88200 * 2 + 44, new FileInfo(TestUi.VoiceDir("V") + "turn_left.wav").Length);
+
+            // A right bound of 0 keeps to the end: 1.5..2 s.
+            File.Copy(TestUi.VoiceDir("V") + "turn_left.wav", TestUi.VoiceDir("V") + "then.wav");
+            Module1.AppendVoiceSetting("V", "then", "<tr;1.5;0>");
+            Assert.Equal(AudioRetType.audioRetTypeSuccess, Module1.EasyVCT_AudioLoadPhrase(buffer, "V", "then"));
+            Assert.Equal(22050 * 2, I(buffer, 40));
         }
     }
 }

@@ -116,6 +116,14 @@ namespace EasyVCT.Tests
                 texts = Send(form, f => TestUi.All(f).OfType<ComboBox>().Single().SelectedIndex = 1);
                 Assert.Contains(Module1.GetString("TXT_DEVICE_DOES_NOT_SUPPORT_VCT_VOICES"), texts[1]);
                 Assert.False(Directory.Exists(mtp + "Other/Voice"));
+
+                // A copy that fails is reported, and the dialog can be closed.
+                Directory.CreateDirectory(mtp + "Worn/Garmin");
+                File.Copy(mtp + "Nuvi/Garmin/GarminDevice.xml", mtp + "Worn/Garmin/GarminDevice.xml");
+                File.WriteAllText(mtp + "Worn/Voice", "a file where the folder should be");
+                texts = Send(form, f => TestUi.All(f).OfType<ComboBox>().Single().SelectedIndex = 2);
+                Assert.Contains(Module1.GetString("TXT_ERROR"), texts[1]);
+                Assert.Contains("OK", texts[1]);
             }
             finally
             {

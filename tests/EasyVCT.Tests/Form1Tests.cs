@@ -197,6 +197,9 @@ namespace EasyVCT.Tests
         {
             Form1 form = Open();
             Recorded(form, 1, 10000);
+            // Resizing keeps unset markers unset.
+            form.Width -= 100;
+            TestUi.Click(form, "Form1_ResizeEnd");
             var seen = TestUi.Pressing("OK", () => TestUi.Click(form, "buttonTrimToMarkers_Click"));
             Assert.Contains(Module1.GetString("TXT_SELECT_TRIM_BOUNDS"), seen.Single());
             Assert.Contains(Module1.GetString("TXT_TRIM_HELP"), seen.Single());

@@ -63,7 +63,7 @@ namespace EasyVCT.Tests
         }
 
         [Fact]
-        public void NewVoiceRefusesEmptyIllegalAndExistingNames()
+        public unsafe void NewVoiceRefusesEmptyIllegalAndExistingNames()
         {
             TestUi.FreshHome();
             Module1.CreateVoice("Anna", "English");
@@ -88,6 +88,24 @@ namespace EasyVCT.Tests
             Assert.Equal("Español", ((Label)TestUi.Get(form, "mLabelVoiceLanguage")).Text);
             Assert.Equal("En 100 metros", ((ListBox)TestUi.Get(form, "mListBoxPhrases")).Items[0]);
             form.Close();
+
+            // With no templates the dialog still opens, and OK with a name but no language waits.
+            string vxml = new string(Module1.getVxmlDirPath()), hidden = vxml.TrimEnd('/') + ".hidden";
+            Directory.Move(vxml, hidden);
+            Directory.CreateDirectory(vxml);
+            try
+            {
+                var dialog = new NewVoiceForm();
+                TestUi.All(dialog).OfType<TextBox>().First(t => !t.ReadOnly).Text = "Dora";
+                TestUi.Click(dialog, "buttonStart_Click");
+                Assert.False((bool)TestUi.Get(dialog, "mSuccess"));
+                dialog.Dispose();
+            }
+            finally
+            {
+                Directory.Delete(vxml);
+                Directory.Move(hidden, vxml);
+            }
         }
 
         [Fact]
@@ -104,6 +122,18 @@ namespace EasyVCT.Tests
             Assert.Equal("Español", ((Label)TestUi.Get(form, "mLabelVoiceLanguage")).Text);
             Assert.Equal("Gire a la izquierda", ((ListBox)TestUi.Get(form, "mListBoxPhrases")).Items[1]);
             form.Close();
+        }
+
+        [Fact]
+        public void CreatingAVoiceAgainRewritesItsTemplateAndInfo()
+        {
+            TestUi.FreshHome();
+            Module1.CreateVoice("Anna", "Español");
+            Module1.AppendVoiceSetting("Anna", "ha_llegado", "<vc;7><tr;0.1;0.2>");
+            Module1.CreateVoice("Anna", "English");
+            string vxml = File.ReadAllText(TestUi.VoiceDir("Anna") + "Anna.vxml");
+            Assert.Equal(vxml.IndexOf("</vxml>"), vxml.LastIndexOf("</vxml>"));
+            Assert.DoesNotContain("<vc;7>", File.ReadAllText(TestUi.VoiceDir("Anna") + "Anna_info.txt"));
         }
 
         [Fact]
@@ -130,12 +160,16 @@ namespace EasyVCT.Tests
         {
             TestUi.FreshHome();
             Module1.CreateVoice("Anna", "English");
+            Module1.CreateVoice("Bob", "English");
             File.WriteAllText(TestUi.VoiceDir("Anna") + "Anna.vxml", "<vxml><phrase>");
             Module1.nv_set_last_name("Anna");
             Module1.nv_save();
             Form1 form = null;
             var seen = TestUi.Answering(f => TestUi.Press(f, "OK") || TestUi.Press(f, "Cancel"), () => form = new Form1());
             Assert.Contains(seen, s => s.Contains("template is corrupt"));
+            // The next voice that loads is set up as if chosen: its first phrase is selected.
+            Assert.Equal("Bob", TestUi.Get(form, "mVoiceName"));
+            Assert.Equal(0, ((ListBox)TestUi.Get(form, "mListBoxPhrases")).SelectedIndex);
             Module1.nv_init();
             Assert.Equal("", Module1.nv_get_last_name());
             form.Close();
